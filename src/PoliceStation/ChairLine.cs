@@ -1,0 +1,27 @@
+namespace PoliceStation
+{
+    using PoliceStation.Core.Enitites;
+    using PoliceStation.Core;
+    using UnityEngine.Events;
+    using PoliceStation.Core.Enitites.Character;
+    using UnityEngine;
+
+    public class ChairLine : MonoBehaviour
+    {
+        public BoxCollider2D boxCollider;
+        public float restingLine;
+        void OnDrawGizmosSelected()
+        {
+            Gizmos.color = Color.red;
+            Vector3 t = transform.position;
+            t.x -= 1;
+            t.y += restingLine;
+            t.z -= 0.1f;
+            Vector3 t2 = transform.position;
+            t2.x += 1;
+            t2.y += restingLine;
+            t2.z -= 0.1f;
+            Gizmos.DrawLine(t, t2);
+        }
+    }
+}

@@ -1,0 +1,22 @@
+using Restaurant.Core.Enitites;
+using UnityEngine;
+using Life.Elements;
+
+namespace Restaurant {
+	           /// <summary>
+	           /// Accepts every dropped item without reacting to it.
+	           /// </summary>
+	           public class IOCooking : IObject {
+
+                 public override void Init() {
+
+		            }
+
+		            public override bool OnHandleInteractee(IObject interactee) {
+                        return true;
+		             
+		             }
+
+
+            }
+}
