@@ -10,7 +10,6 @@ using System.Linq;
 using System.Linq.Expressions;
 using System.Reflection;
 using System.Text;
-using System.Text.RegularExpressions;
 using UnityEngine;
 using Object = UnityEngine.Object;
 
@@ -130,7 +129,9 @@ namespace Play
 
         private void Set(List<string> words, string line)
         {
-            string value = Unquote(Regex.Match(line, @"^\S+\s+\S+\s+\S+\s*(.*)$").Groups[1].Value.Trim());
+            List<int> ends = new List<int>();
+            Split(line, ends);
+            string value = Unquote(line.Substring(ends[2]).Trim());
             (object target, Type type, string member) = Reach(words[1], words[2]);
             MemberInfo info = Member(type, member, m => m is FieldInfo || m is PropertyInfo);
             if (info is FieldInfo f)
@@ -358,8 +359,8 @@ namespace Play
 
         private static string Unquote(string text) => text.Length > 1 && text[0] == '"' && text[text.Length - 1] == '"' ? text.Substring(1, text.Length - 2) : text;
 
-        // Words, with "quoted text" and [lists] kept whole.
-        private static List<string> Split(string line)
+        // Words, with "quoted text" (unquoted) and [lists] kept whole; ends gets where each word ends.
+        private static List<string> Split(string line, List<int> ends = null)
         {
             List<string> words = new List<string>();
             int i = 0;
@@ -376,7 +377,8 @@ namespace Play
                 {
                     end = line.Length;
                 }
-                words.Add(line.Substring(i, end - i));
+                words.Add(Unquote(line.Substring(i, end - i)));
+                ends?.Add(end);
                 i = end;
             }
             return words;

@@ -2,7 +2,6 @@ namespace PoliceStation
 {
     using PoliceStation.Core.Enitites;
     using PoliceStation.Core;
-    using UnityEngine.Events;
     using PoliceStation.Core.Enitites.Character;
     using UnityEngine;
 

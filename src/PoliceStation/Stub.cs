@@ -2,7 +2,6 @@ namespace PoliceStation
 {
     using PoliceStation.Core.Enitites.Character;
     using PoliceStation.Core.Enitites;
-    using PoliceStation.Core.Enitites.MainCharacter;
     using PoliceStation.Core;
     using UnityEngine.UI;
     using UnityEngine;

@@ -41,6 +41,10 @@ namespace UnityEngine
             return Blank(path, type);
         }
 
+        // Every live object of that type, in the scene or not, active or not.
+        public static T[] FindObjectsOfTypeAll<T>() where T : Object =>
+            Engine.objects.SelectMany(o => o.components.OfType<T>()).ToArray();
+
         internal static Object Blank(string path, Type type)
         {
             if (type == typeof(Sprite) || type == typeof(AudioClip))

@@ -24,6 +24,8 @@ namespace UnityEngine
 
         public T[] GetComponents<T>() => gameObjectField.GetComponents<T>();
 
+        public T GetComponentInParent<T>() => gameObjectField.GetComponentInParent<T>();
+
         public T GetComponentInChildren<T>(bool includeInactive = false) => gameObjectField.GetComponentInChildren<T>(includeInactive);
 
         public T[] GetComponentsInChildren<T>(bool includeInactive = false) => gameObjectField.GetComponentsInChildren<T>(includeInactive);

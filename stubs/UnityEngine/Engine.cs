@@ -23,6 +23,11 @@ namespace UnityEngine
         // A fresh, empty scene.
         public static void Reset()
         {
+            foreach (GameObject go in objects)
+            {
+                go.destroyed = true;
+                go.components.ForEach(c => c.destroyed = true);
+            }
             objects.Clear();
             toStart.Clear();
             coroutines.Clear();

@@ -58,6 +58,16 @@ namespace UnityEngine
 
         public Component AddComponent(Type type)
         {
+            foreach (RequireComponent required in type.GetCustomAttributes(typeof(RequireComponent), true))
+            {
+                foreach (Type t in required.types)
+                {
+                    if (GetComponent(t) == null)
+                    {
+                        AddComponent(t);
+                    }
+                }
+            }
             Component c = AddComponentQuietly(type);
             Engine.Added(c);
             return c;
@@ -70,6 +80,19 @@ namespace UnityEngine
         public T GetComponent<T>() => components.OfType<T>().FirstOrDefault();
 
         public T[] GetComponents<T>() => components.OfType<T>().ToArray();
+
+        public T GetComponentInParent<T>()
+        {
+            for (Transform t = transform; t != null; t = t.parent)
+            {
+                T found = t.gameObject.GetComponent<T>();
+                if (found != null)
+                {
+                    return found;
+                }
+            }
+            return default;
+        }
 
         public T GetComponentInChildren<T>(bool includeInactive = false) => GetComponentsInChildren<T>(includeInactive).FirstOrDefault();
 

@@ -140,6 +140,7 @@ namespace UnityEngine
         public static float Clamp01(float value) => Clamp(value, 0f, 1f);
         public static float Abs(float value) => Math.Abs(value);
         public static float Sign(float value) => value >= 0f ? 1f : -1f;
+        public static float Sqrt(float value) => (float)Math.Sqrt(value);
     }
 
     public struct Color

@@ -116,7 +116,7 @@ namespace PoliceStation.Core.Enitites.Character
             RestPoint restable = interactee.GetComponent<RestPoint>();
             if (restable)
             {
-                to -= restable.restPoint;
+                to -= (Vector3)restable.restPoint;
             }
             interactee.MoveTo(to);
 

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+namespace PoliceStation.Core.Enitites {
+    public interface ILiquidFiller {
+        IEntity GetEntity();
+
+        Color GetLiquidColor();
+    }
+}

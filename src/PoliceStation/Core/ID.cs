@@ -1,0 +1,7 @@
+namespace PoliceStation.Core {
+    /// <summary>
+    /// Base of the id tables.
+    /// </summary>
+    public class ID {
+    }
+}

@@ -1,0 +1,79 @@
+// Stand-in for the Unity engine: what is drawn or played is recorded, not rendered: sprites,
+// animator states, sounds, sorting groups. Gizmos draw nothing.
+using System.Collections.Generic;
+using System.Linq;
+
+namespace UnityEngine
+{
+    public class SpriteRenderer : Behaviour
+    {
+        public Sprite sprite;
+        public Color color = Color.white;
+        public int sortingOrder;
+
+        internal override string Describe() => "sprite " + (sprite ? sprite.name : "none") + (color != Color.white ? " " + color : "") + (enabled ? "" : " hidden");
+    }
+
+    public struct AnimatorStateInfo
+    {
+        public float normalizedTime;
+    }
+
+    // No controller is loaded: the state played, triggers and parameters are recorded; every state lasts 1 s.
+    public class Animator : Behaviour
+    {
+        private string state = "Entry";
+        private float stateStart;
+        private readonly List<string> triggers = new List<string>();
+        private readonly Dictionary<string, bool> bools = new Dictionary<string, bool>();
+
+        public void Play(string stateName)
+        {
+            state = stateName;
+            stateStart = Time.time;
+        }
+
+        public void SetTrigger(string name) => triggers.Add(name);
+
+        public void SetBool(string name, bool value) => bools[name] = value;
+
+        public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex) => new AnimatorStateInfo { normalizedTime = Time.time - stateStart };
+
+        public bool IsInTransition(int layerIndex) => false;
+
+        internal override string Describe() => "animator " + state + string.Concat(bools.Select(b => " " + b.Key + "=" + b.Value))
+            + (triggers.Count > 0 ? " triggered " + string.Join(",", triggers) : "");
+    }
+
+    // Each clip lasts 1 s unless it loops.
+    public class AudioSource : Behaviour
+    {
+        public AudioClip clip;
+        public bool loop;
+        private float startTime = float.MinValue;
+
+        public bool isPlaying => clip && (loop ? startTime > float.MinValue : Time.time - startTime < 1f);
+
+        public void Play() => startTime = Time.time;
+
+        public void Stop() => startTime = float.MinValue;
+
+        internal override string Describe() => isPlaying ? "sound " + clip.name + (loop ? " looping" : " playing") : null;
+    }
+
+    public static class Gizmos
+    {
+        public static Color color;
+        public static void DrawLine(Vector3 from, Vector3 to) { }
+        public static void DrawWireCube(Vector3 center, Vector3 size) { }
+        public static void DrawCube(Vector3 center, Vector3 size) { }
+    }
+}
+
+namespace UnityEngine.Rendering
+{
+    public class SortingGroup : Behaviour
+    {
+        public int sortingOrder;
+    }
+}
