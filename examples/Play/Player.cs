@@ -205,8 +205,9 @@ namespace Play
                 return;
             }
             Transform parent = go.transform.parent;
+            Vector3 turned = go.transform.eulerAngles;
             StringBuilder text = new StringBuilder(path + ": " + (go.activeInHierarchy ? "active" : "inactive") + " at " + go.transform.position
-                + " in " + (parent ? parent.name : "scene"));
+                + (turned == Vector3.zero ? "" : " turned " + turned) + " in " + (parent ? parent.name : "scene"));
             foreach (Component c in go.components)
             {
                 string shows = c.Describe();

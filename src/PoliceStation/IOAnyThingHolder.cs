@@ -57,7 +57,7 @@ namespace PoliceStation
 
         private void RemoveSpect(IOAnyThingCatcher spect)
         {
-            SetISystem(iSystem);
+            spect.SetISystem(iSystem);
             for (int i = 0; i < list.Length; i++)
             {
                 if (list[i] == spect)
@@ -69,8 +69,8 @@ namespace PoliceStation
         }
 
         /// <summary>
-        /// Only slotted catchers under the pointer are tried. The first one that accepts the press
-        /// is freed and returned. Otherwise null is returned.
+        /// Only slotted catchers under the pointer are tried. The first one is freed, rejoining the
+        /// system before it takes the press, and returned. Otherwise null is returned.
         /// </summary>
         public override IObject OnPointerDown(Vector2 worldPoint, int pointerId)
         {
@@ -79,9 +79,9 @@ namespace PoliceStation
                 var spect = list[i];
                 if (spect && spect.IsOverlapPoint(worldPoint))
                 {
+                    RemoveSpect(spect);
                     if (spect.OnPointerDown(worldPoint, pointerId))
                     {
-                        RemoveSpect(spect);
                         return spect;
                     }
                 }

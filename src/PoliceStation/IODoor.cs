@@ -100,6 +100,7 @@ namespace PoliceStation
                 if (interactee != null)
                 {
                    (interactee as IOKeys).BringAtPosition();
+                   interactee = null;
                 }
             }
             // The jail is told the new state only after its colliders have been set.

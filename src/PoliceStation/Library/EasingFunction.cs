@@ -3,7 +3,8 @@ using UnityEngine;
 namespace PoliceStation.Library
 {
     /// <summary>
-    /// Easing curves: each gives the value between start and end at progress value (0 to 1).
+    /// Easing curves: each gives the value between start and end at progress value (0 to 1;
+    /// Linear and EaseOutBounce hold at the end past 1).
     /// </summary>
     public static class EasingFunction
     {
@@ -11,7 +12,7 @@ namespace PoliceStation.Library
 
         public static float Linear(float start, float end, float value)
         {
-            return start + (end - start) * value;
+            return start + (end - start) * Mathf.Clamp01(value);
         }
 
         public static float EaseInQuad(float start, float end, float value)
@@ -36,6 +37,7 @@ namespace PoliceStation.Library
         public static float EaseOutBounce(float start, float end, float value)
         {
             float k;
+            value = Mathf.Clamp01(value);
             if (value < 1f / 2.75f)
             {
                 k = 7.5625f * value * value;
