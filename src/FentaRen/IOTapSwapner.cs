@@ -26,7 +26,7 @@ namespace FentaRen
 			IOSwapnObj objScript = obj.GetComponent<IOSwapnObj>();
 
 			objScript.transform.parent = transform;
-			objScript.transform.localPosition = transform.localPosition;
+			objScript.transform.localPosition = Vector3.zero;
 			objScript.SetISystem();
 			objScript.OnReleased();
 			return objScript.OnPointerDown(worldPos, pointerId);

@@ -40,10 +40,10 @@ namespace FentaRen
 
 			
 			watertap.SetActive(isTap);
-			// Carriers overlapping at the moment of the tap get one fill call each.
+			// Carriers overlapping at the moment the water is turned on get one fill call each.
 			foreach (var p in GetCastedInteractors())
 			{
-				if (p as IOLiquidCarrier)
+				if (isTap && p as IOLiquidCarrier)
 				{
 					((IOLiquidCarrier)p).FillLiquid(this, 1);
 				}

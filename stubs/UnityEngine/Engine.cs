@@ -36,6 +36,7 @@ namespace UnityEngine
             Time.frameCount = 0;
             Resources.assets.Clear();
             Input.Reset();
+            Random.Seed(0);
         }
 
         // The scene load: every field is set; Awake and OnEnable on every active object, then Start.
@@ -48,6 +49,7 @@ namespace UnityEngine
                 {
                     Awaken(mb);
                 }
+                go.components.OfType<AudioSource>().ToList().ForEach(a => a.Activated(true));
             }
             RunStarts();
         }
@@ -144,6 +146,10 @@ namespace UnityEngine
             if (!Running(go) || wasActive == go.activeInHierarchy)
             {
                 return;
+            }
+            foreach (AudioSource audio in go.GetComponentsInChildren<AudioSource>(true))
+            {
+                audio.Activated(audio.gameObject.activeInHierarchy);
             }
             foreach (MonoBehaviour mb in go.GetComponentsInChildren<MonoBehaviour>(true))
             {

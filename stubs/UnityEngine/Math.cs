@@ -141,6 +141,7 @@ namespace UnityEngine
         public static float Abs(float value) => Math.Abs(value);
         public static float Sign(float value) => value >= 0f ? 1f : -1f;
         public static float Sqrt(float value) => (float)Math.Sqrt(value);
+        public static float Max(float a, float b) => Math.Max(a, b);
     }
 
     public struct Color
@@ -176,7 +177,7 @@ namespace UnityEngine
     {
         private static System.Random random = new System.Random();
 
-        // The host may seed it so that a run can be repeated.
+        // Each scene starts from the same seed, so that a run can be repeated.
         internal static void Seed(int seed) => random = new System.Random(seed);
 
         public static int Range(int min, int max) => max <= min ? min : random.Next(min, max);

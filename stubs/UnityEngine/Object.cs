@@ -79,6 +79,15 @@ namespace UnityEngine
             return copy;
         }
 
+        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation, Transform parent) where T : Object
+        {
+            T copy = Instantiate(original, parent);
+            Transform t = copy is Component c ? c.transform : ((GameObject)(Object)copy).transform;
+            t.position = position;
+            t.rotation = rotation;
+            return copy;
+        }
+
         private static GameObject CopyHierarchy(GameObject source, Dictionary<Object, Object> map)
         {
             GameObject copy = new GameObject(source.name, source.activeSelf);

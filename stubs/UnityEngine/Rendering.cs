@@ -45,18 +45,37 @@ namespace UnityEngine
             + (triggers.Count > 0 ? " triggered " + string.Join(",", triggers) : "");
     }
 
-    // Each clip lasts 1 s unless it loops.
+    // Each clip lasts 1 s unless it loops. Deactivating the object stops it; activating it plays the
+    // clip again when playOnAwake is set.
     public class AudioSource : Behaviour
     {
         public AudioClip clip;
         public bool loop;
-        private float startTime = float.MinValue;
+        public bool playOnAwake = true;
+        private bool playing;
+        private float startTime;
 
-        public bool isPlaying => clip && (loop ? startTime > float.MinValue : Time.time - startTime < 1f);
+        public bool isPlaying => clip && playing && isActiveAndEnabled && (loop || Time.time - startTime < 1f);
 
-        public void Play() => startTime = Time.time;
+        public void Play()
+        {
+            playing = true;
+            startTime = Time.time;
+        }
 
-        public void Stop() => startTime = float.MinValue;
+        public void Stop() => playing = false;
+
+        internal void Activated(bool active)
+        {
+            if (!active)
+            {
+                Stop();
+            }
+            else if (playOnAwake && clip)
+            {
+                Play();
+            }
+        }
 
         internal override string Describe() => isPlaying ? "sound " + clip.name + (loop ? " looping" : " playing") : null;
     }

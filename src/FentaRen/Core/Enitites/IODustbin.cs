@@ -1,6 +1,5 @@
 using UnityEngine;
 using FentaRen.Core.Enitites.Character;
-using Debug = FentaRen.Presentation.Debug;
 
 namespace FentaRen.Core.Enitites
 {

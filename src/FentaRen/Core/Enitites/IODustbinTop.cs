@@ -1,5 +1,4 @@
 using UnityEngine;
-using Debug = FentaRen.Presentation.Debug;
 
 namespace FentaRen.Core.Enitites
 {
