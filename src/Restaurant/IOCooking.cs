@@ -1,6 +1,5 @@
 using Restaurant.Core.Enitites;
 using UnityEngine;
-using Life.Elements;
 
 namespace Restaurant {
 	           /// <summary>

@@ -2,7 +2,6 @@ using System.Collections;
 using System.Collections.Generic;
 using Restaurant.Core.Enitites;
 using UnityEngine;
-using Life.Elements;
 using Restaurant.Core.Enitites.Character;
 
 namespace Restaurant {

@@ -53,7 +53,7 @@ namespace Restaurant
                 worldPos = transform.InverseTransformPoint(liquidCarrier.PositionAfterSettingBottom(worldPos.y));
                 worldPos.x = baseLine.x;
                 worldPos.z = baseLine.z;
-                liquidCarrier.MoveTo(new Vector3(baseLine.x, baseLine.y, baseLine.z));
+                liquidCarrier.MoveTo(worldPos);
                 return true;
             }
 

@@ -163,11 +163,12 @@ namespace Restaurant
 		}
 
 		/// <summary>
-		/// Any child removal turns the fog off and clears isFood; the stored item references are
-		/// kept.
+		/// Any child removal turns the fog off, clears isFood and forgets the stored items, so an
+		/// item taken out is no longer locked when the door closes.
 		/// </summary>
 		public override void OnChildRemoved (IEntity child) {
 			isFood = false;
+			food = null; meat = null; fish = null; slicedFood = null;
 			foggAnim.SetActive(false);
 			foggAnim2.SetActive(false);
 		}

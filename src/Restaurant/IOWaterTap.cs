@@ -18,14 +18,14 @@ namespace Restaurant
 
         public override bool OnTap(Vector2 worldPos, int pointerId) 
         {
-            // Every tap, whether it turns the water on or off, fills each current interactor that
-            // is a liquid carrier by 1.
+            // A tap that turns the water on fills each current interactor that is a liquid
+            // carrier by 1.
             isTap = !isTap;
             watertap.SetActive(isTap);
 
             foreach (IEntity item in GetCastedInteractors()) {
                 var liquidCarrier = item as IOLiquidCarrier;
-                if (liquidCarrier) {
+                if (isTap && liquidCarrier) {
                     liquidCarrier.FillLiquid(this, 1f);
                 }
             }

@@ -43,6 +43,8 @@ namespace UnityEngine
 
         public void Rotate(Vector3 eulers) => localRotation = localRotation * Quaternion.Euler(eulers);
 
+        public void Rotate(float x, float y, float z) => Rotate(new Vector3(x, y, z));
+
         public Vector3 lossyScale => parentField is null ? localScale : Vector3.Scale(parentField.lossyScale, localScale);
 
         public Vector3 TransformPoint(Vector3 point)

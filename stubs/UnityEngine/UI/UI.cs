@@ -29,3 +29,14 @@ namespace UnityEngine.UI
         internal override string Describe() => "input \"" + text + "\"";
     }
 }
+
+namespace TMPro
+{
+    // Stand-in for TextMesh Pro's UI text: recorded, not drawn.
+    public class TextMeshProUGUI : UnityEngine.Behaviour
+    {
+        public string text = "";
+
+        internal override string Describe() => "text \"" + text + "\"";
+    }
+}

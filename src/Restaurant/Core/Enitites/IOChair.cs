@@ -53,7 +53,7 @@ namespace Restaurant.Core.Enitites
             {
                 // Subtract the item's own rest offset so its marked point lands on the chair's
                 // point.
-                localPoint -= rp.restPoint;
+                localPoint -= (Vector3)rp.restPoint;
             }
 
             interactee.MoveTo(localPoint);

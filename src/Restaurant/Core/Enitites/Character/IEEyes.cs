@@ -48,7 +48,7 @@ namespace Restaurant.Core.Enitites.Character
 
             if (rp)
             {
-                pos -= rp.restPoint;
+                pos -= (Vector3)rp.restPoint;
             }
 
             interactee.MoveTo(pos);

@@ -77,7 +77,7 @@ namespace Restaurant.Core.Enitites.Character
 			if(IsOccupied()) return false;
 			
 			interactee.SetParent(this, holdingSlot);
-			Vector2 modifiedRestpoint = restPoint;
+			Vector2 modifiedRestpoint = this.restPoint;
 			RestPoint restPoint = interactee.GetComponent<RestPoint>();
 			// For example, a hand restPoint of (0,-1) and an object RestPoint of (0.2,0.5) move
 			// the object to (-0.2,-1.5), so its own grip point lands on the hand's.

@@ -2,7 +2,7 @@ using UnityEngine;
 using Restaurant.Core.Enitites;
 namespace Restaurant
 {
-    public class IOSimpleTap1 : IOSimple
+    public class IOSimpleTap : IOSimple
     {
         public  GameObject open;
         public GameObject close;

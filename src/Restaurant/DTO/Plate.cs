@@ -1,0 +1,5 @@
+namespace Restaurant.DTO {
+    public class Plate {
+        public const int id = 5120;
+    }
+}
