@@ -207,7 +207,8 @@ namespace Play
             Transform parent = go.transform.parent;
             Vector3 turned = go.transform.eulerAngles;
             StringBuilder text = new StringBuilder(path + ": " + (go.activeInHierarchy ? "active" : "inactive") + " at " + go.transform.position
-                + (turned == Vector3.zero ? "" : " turned " + turned) + " in " + (parent ? parent.name : "scene"));
+                + (turned == Vector3.zero ? "" : " turned " + turned) + (go.transform.localScale == Vector3.one ? "" : " scaled " + go.transform.localScale)
+                + " in " + (parent ? parent.name : "scene"));
             foreach (Component c in go.components)
             {
                 string shows = c.Describe();

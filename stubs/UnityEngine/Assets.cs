@@ -45,6 +45,14 @@ namespace UnityEngine
         public static T[] FindObjectsOfTypeAll<T>() where T : Object =>
             Engine.objects.SelectMany(o => o.components.OfType<T>()).ToArray();
 
+        public static Object[] FindObjectsOfTypeAll(Type type)
+        {
+            Object[] found = Engine.objects.SelectMany(o => o.components.Where(type.IsInstanceOfType)).ToArray();
+            Array typed = Array.CreateInstance(type, found.Length);
+            Array.Copy(found, typed, found.Length);
+            return (Object[])typed;
+        }
+
         internal static Object Blank(string path, Type type)
         {
             if (type == typeof(Sprite) || type == typeof(AudioClip))

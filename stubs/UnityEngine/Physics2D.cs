@@ -16,11 +16,68 @@ namespace UnityEngine
     public struct ContactFilter2D
     {
         public bool useTriggers;
+        public bool useLayerMask;
+        public LayerMask layerMask;
+
+        public void SetLayerMask(LayerMask mask)
+        {
+            layerMask = mask;
+            useLayerMask = true;
+        }
+
+        internal bool Takes(Collider2D c) => !useLayerMask || (layerMask.value & (1 << c.gameObject.layer)) != 0;
     }
 
-    public static class LayerMask
+    // Layers are named "Layer_<number>".
+    public struct LayerMask
     {
+        public int value;
+
+        public static implicit operator int(LayerMask mask) => mask.value;
+        public static implicit operator LayerMask(int value) => new LayerMask { value = value };
+
         public static int NameToLayer(string layerName) => int.TryParse(layerName.Substring(layerName.LastIndexOf('_') + 1), out int layer) ? layer : -1;
+
+        public static int GetMask(params string[] layerNames) => layerNames.Select(NameToLayer).Where(l => l >= 0).Aggregate(0, (m, l) => m | (1 << l));
+    }
+
+    public struct RaycastHit2D
+    {
+        public Collider2D collider;
+        public Vector2 point;
+    }
+
+    public static class Physics2D
+    {
+        // The colliders that the ray from origin crosses, nearest first; a hit's point is where the ray enters its box.
+        public static int Raycast(Vector2 origin, Vector2 direction, ContactFilter2D contactFilter, RaycastHit2D[] results)
+        {
+            List<(float distance, RaycastHit2D hit)> hits = new List<(float, RaycastHit2D)>();
+            foreach (Collider2D c in GameObject.SceneObjects.SelectMany(o => o.components.OfType<Collider2D>()).Where(c => c.Takes && contactFilter.Takes(c)))
+            {
+                Bounds b = c.bounds;
+                float near = 0f, far = float.MaxValue;
+                if (Slab(origin.x, direction.x, b.min.x, b.max.x, ref near, ref far) && Slab(origin.y, direction.y, b.min.y, b.max.y, ref near, ref far))
+                {
+                    hits.Add((near, new RaycastHit2D { collider = c, point = origin + direction * near }));
+                }
+            }
+            List<RaycastHit2D> sorted = hits.OrderBy(h => h.distance).Select(h => h.hit).Take(results.Length).ToList();
+            sorted.CopyTo(results);
+            return sorted.Count;
+        }
+
+        private static bool Slab(float origin, float direction, float min, float max, ref float near, ref float far)
+        {
+            if (direction == 0f)
+            {
+                return origin >= min && origin <= max;
+            }
+            float t1 = (min - origin) / direction, t2 = (max - origin) / direction;
+            near = System.Math.Max(near, System.Math.Min(t1, t2));
+            far = System.Math.Min(far, System.Math.Max(t1, t2));
+            return near <= far;
+        }
     }
 
     public abstract class Collider2D : Behaviour

@@ -52,6 +52,7 @@ namespace UnityEngine
         public AudioClip clip;
         public bool loop;
         public bool playOnAwake = true;
+        public float volume = 1f;
         private bool playing;
         private float startTime;
 
@@ -77,7 +78,28 @@ namespace UnityEngine
             }
         }
 
-        internal override string Describe() => isPlaying ? "sound " + clip.name + (loop ? " looping" : " playing") : null;
+        internal override string Describe() => isPlaying ? "sound " + clip.name + (loop ? " looping" : " playing") + (volume < 1f ? " at volume " + volume.ToString("F1", System.Globalization.CultureInfo.InvariantCulture) : "")
+            : volume < 1f ? "volume " + volume.ToString("F1", System.Globalization.CultureInfo.InvariantCulture) : null;
+    }
+
+    public class Mesh : Object
+    {
+        public Vector2[] uv = new Vector2[0];
+
+        public void SetVertices(List<Vector3> vertices) { }
+
+        public void SetUVs(int channel, List<Vector2> uvs) => uv = uvs.ToArray();
+
+        public void SetTriangles(int[] triangles, int submesh) { }
+
+        public void UploadMeshData(bool markNoLongerReadable) { }
+    }
+
+    public class MeshFilter : Component
+    {
+        public Mesh mesh = new Mesh();
+
+        internal override string Describe() => "uv " + string.Join(" ", mesh.uv.Select(v => v.ToString()));
     }
 
     public static class Gizmos

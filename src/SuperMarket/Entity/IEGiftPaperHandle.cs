@@ -21,14 +21,13 @@ namespace SuperMarket.Entity
             if (interactee.id == 25)
             {
                 IOGiftPaper iOGiftPaper = interactee as IOGiftPaper;
-                // Straightening and disabling the collider both happen before the height check
-                // below.
-                iOGiftPaper.SetStraightGiftPaper();
-                iOGiftPaper.MainCollider.enabled = false;
                 if (interactee.Bottom < Bottom)
                 {
                     return false;
                 }
+                // Straightening and disabling the collider happen only once the paper is taken.
+                iOGiftPaper.SetStraightGiftPaper();
+                iOGiftPaper.MainCollider.enabled = false;
                 interactee.SetParent(this);
                 // x keeps the item's current local position; only y and z are fixed.
                 Vector3 vector = interactee.PositionAfterSettingBottom(localY);

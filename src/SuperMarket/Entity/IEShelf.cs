@@ -13,8 +13,7 @@ namespace SuperMarket.Entity
     {
         public AudioClip acceptInterateeSound;
         /// <summary>
-        /// Fraction of the width items may spread across; subclasses read it differently in
-        /// SetPlacementRange.
+        /// Fraction of the width items may spread across.
         /// </summary>
         [Range(0f, 1f)]
         public float placementRange=1f;
@@ -71,9 +70,9 @@ namespace SuperMarket.Entity
 
         protected virtual float SetPlacementRange(float pos)
         {
-            // Range 1 gives ±Width and range 0.5 with Width 2 gives ±4; range 0 makes the bounds
-            // infinite, so x is not clamped.
-            pos = Mathf.Clamp(pos, (0f - Width) / placementRange, Width / placementRange);
+            // Range 1 gives ±Width/2 and range 0.5 with Width 2 gives ±0.5; range 0 pins x to the
+            // middle.
+            pos = Mathf.Clamp(pos, (0f - Width) / 2f * placementRange, Width / 2f * placementRange);
             return pos;
         }
 

@@ -37,6 +37,8 @@ namespace TMPro
     {
         public string text = "";
 
+        public void SetText(string value) => text = value;
+
         internal override string Describe() => "text \"" + text + "\"";
     }
 }

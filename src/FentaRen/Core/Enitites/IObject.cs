@@ -365,10 +365,11 @@ namespace FentaRen.Core.Enitites
                 alpha += step;
             }
 
+            // Cleared before OnFinish, so a move that OnFinish starts keeps its handle.
+            moveCoroutine = null;
+
             if (lerpFunction != null && lerpFunction.OnFinish != null)
                 lerpFunction.OnFinish(this);
-
-            moveCoroutine = null;
         }
 
         protected virtual void OnMoved(Vector2 moveVector)

@@ -6,7 +6,6 @@ using SuperMarket.Entity;
 using SuperMarket.Library.Extensions;
 using System.Collections;
 using SuperMarket.Library;
-using SuperMarket.Library.Interfaces;
 
 namespace SuperMarket.Core.Enitites
 {
@@ -133,7 +132,7 @@ namespace SuperMarket.Core.Enitites
         public override void OnRegistered()
         {
             iSystem.RegisterIObject(this);
-            iSystem.RegisterTouchCollider(touchCollider, this);
+            iSystem.RegisterTouchCollider(TouchCollider, this);
 
             // Overlap queries also report trigger colliders. No layer mask is set, so every layer
             // is included.
@@ -144,7 +143,7 @@ namespace SuperMarket.Core.Enitites
         public override void OnUnRegistered()
         {
             iSystem.UnRegisterIObject(this);
-            iSystem.UnRegisterTouchCollider(touchCollider, this);
+            iSystem.UnRegisterTouchCollider(TouchCollider, this);
         }
 
         /// <summary>
@@ -325,15 +324,15 @@ namespace SuperMarket.Core.Enitites
         /// The target z is applied at once, so only x and y animate. Any move already running is
         /// cancelled.
         /// </summary>
-        public void MoveTo(Vector3 newPos, LerpFunction lerpFunction = null, bool isLocal = false)
+        public void MoveTo(Vector3 newPos, LerpFunction lerpFunction = null, bool onParent = false)
         {
-            if(isLocal)
+            if(onParent)
                 LocalPosition = LocalPosition.SetZ(newPos.z);
             else
                 transform.position = transform.position.SetZ(newPos.z);
             if (moveCoroutine != null)
                 StopCoroutine(moveCoroutine);
-            moveCoroutine = StartCoroutine(MoveToCoroutine(newPos, lerpFunction, isLocal));
+            moveCoroutine = StartCoroutine(MoveToCoroutine(newPos, lerpFunction, onParent));
         }
 
         IEnumerator MoveToCoroutine(Vector3 end, LerpFunction lerpFunction = null, bool isLocal = false)
@@ -366,10 +365,11 @@ namespace SuperMarket.Core.Enitites
                 alpha += step;
             }
 
+            // Cleared before OnFinish, so a move that OnFinish starts keeps its handle.
+            moveCoroutine = null;
+
             if (lerpFunction != null && lerpFunction.OnFinish != null)
                 lerpFunction.OnFinish(this);
-
-            moveCoroutine = null;
         }
 
         protected virtual void OnMoved(Vector2 moveVector)

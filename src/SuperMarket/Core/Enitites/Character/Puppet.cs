@@ -1,6 +1,5 @@
 using SuperMarket.Library.Extensions;
 using UnityEngine;
-using static SuperMarket.Library.Enums.StateEnums;
 
 namespace SuperMarket.Core.Enitites.Character
 {
@@ -257,10 +256,10 @@ namespace SuperMarket.Core.Enitites.Character
         /// <summary>
         /// Exactly one of the two mouth sprites is active after this call.
         /// </summary>
-        public void OpenMouth(bool open)
+        public void OpenMouth(bool value)
         {
-            mouthOpen.SetActive(open);
-            mouthClosed.SetActive(!open);
+            mouthOpen.SetActive(value);
+            mouthClosed.SetActive(!value);
         }
         #endregion
     }

@@ -1,0 +1,33 @@
+using UnityEngine;
+
+namespace SuperMarket.Core.Enitites
+{
+    /// <summary>
+    /// A floor: an object released on it stays where it is, its depth set from its bottom so that
+    /// lower objects are drawn in front, and all in front of the floor itself.
+    /// </summary>
+    public class IEGround : IEntity
+    {
+        /// <summary>
+        /// Depth lost for each unit the bottom lies below the ground's top.
+        /// </summary>
+        public float depthPerUnit = 0.1f;
+
+        public override void Init()
+        {
+        }
+
+        public override bool OnHandleInteractee(IObject interactee)
+        {
+            Vector3 pos = interactee.Position;
+            pos.z = GetZOrder(interactee.Bottom);
+            interactee.MoveTo(pos);
+            return true;
+        }
+
+        public float GetZOrder(float bottom)
+        {
+            return transform.position.z - (Top - bottom) * depthPerUnit;
+        }
+    }
+}

@@ -1,0 +1,166 @@
+using Xunit;
+using static Tests.Run;
+
+namespace Tests
+{
+    public class SuperMarketTests
+    {
+        private const string Body = "Room/Shopper/Body/";
+        private const string Glass = "object Room/Glass IOGlass SpriteRenderer Animator\nset Room/Glass Transform.localPosition -3,3,2\nset Room/Glass BoxCollider2D.size 0.5,0.8\n";
+        private const string Tea = "object Room/Tea IETeaMachine\nset Room/Tea Transform.localPosition 6,2,4\nset Room/Tea BoxCollider2D.size 1.5,1\nset Room/Tea IETeaMachine.localY 0.4\n"
+            + "object Room/TeaLiquid SpriteRenderer\nset Room/TeaLiquid SpriteRenderer.color 0.5,0.3,0.1,1\nset Room/Tea IETeaMachine.Liquid @Room/TeaLiquid\n"
+            + "object Room/TeaTap IOTeaMachineTap\nset Room/TeaTap Transform.localPosition 6,3.5,4\nobject Room/TeaTap/open\nobject Room/TeaTap/close\n"
+            + "set Room/TeaTap IOTeaMachineTap.open @Room/TeaTap/open\nset Room/TeaTap IOTeaMachineTap.close @Room/TeaTap/close\nset Room/TeaTap IOTeaMachineTap.teaMachine @Room/Tea\n";
+
+        private static string Play(string script, string extra = "") => Scene("SuperMarket", script, extra);
+
+        [Fact]
+        public void DroppedObjectsStayOnTheFloorAndAcceptedDropsAreLogged()
+        {
+            string output = Play(Drag("3 1.35", "7.9 -4.9") + "show Room/Apple\n" + Drag("7.75 -4.75", "2 1.3") + "show Room/Apple\n");
+            Assert.Contains("Room/Apple: active at (7.75, -4.75, 0.85) in scene", output);
+            Assert.Contains("Analytics: Super Market: Apple | handled by | Shelf (SuperMarket.Entity.IEShelf)", output);
+            Assert.EndsWith("Room/Apple: active at (2.00, 1.40, 3.89) in Shelf | sprite none\n", output);
+        }
+
+        [Fact]
+        public void CharacterSitsOnItsChairLineAndHoldsAnItem()
+        {
+            string output = Play("down -6 -2\nwait 0.1\nshow \"" + Body + "Torso/Stand State\"\nmove -2 -2\nwait 1\nup -2 -2\nwait 1\nshow Room/Shopper\n"
+                + "show \"" + Body + "Torso/Sit State\"\n" + Drag("3 1.35", "-3 -0.5") + "show Room/Apple\nshow \"" + Body + "Hands/Left/Holding State\"\n");
+            Assert.Contains("Analytics: Super Market: Shopper Selected\nRoom/Shopper/Body/Torso/Stand State: active at (-6.00, -2.00, -45.00)", output);
+            Assert.Contains("Room/Shopper: active at (-2.00, -1.00, 2.90) in Chair\nRoom/Shopper/Body/Torso/Sit State: active", output);
+            Assert.Contains("Room/Apple: active at (-3.00, -1.00, 2.80) in Slot | sprite none\nRoom/Shopper/Body/Hands/Left/Holding State: active", output);
+        }
+
+        [Fact]
+        public void ChairForCharactersOnlyRefusesItems()
+        {
+            string output = Play("set Room/Chair IOChair.characterOnly true\n" + Drag("3 1.35", "-2 -2.3") + "show Room/Apple\n");
+            Assert.EndsWith("Apple handled By Ground (SuperMarket.Restaurant.IEMainGround)\nRoom/Apple: active at (-2.00, -2.30, 3.45) in scene | sprite none\n", output);
+        }
+
+        [Fact]
+        public void ARefilledDrinkIsDrunkAtTheMouth()
+        {
+            string output = Play(Drag("-3 3", "6 2.6") + "show Room/Glass\nshow Room/TeaLiquid\ntap 6 3.5\nwait 0.1\nshow Room/Glass\nshow Room/TeaTap/open\nwait 2\nshow Room/TeaTap/open\n"
+                + "down 6 2.4\nmove -6 -1.4\nwait 0.5\nshow Room/Shopper/Body/Head/Face/Mouth/Glass\nwait 1\nshow Room/Shopper/Body/Head/Face/Mouth/Glass\n", Glass + Tea);
+            Assert.Contains("Room/Glass: active at (6.00, 2.40, 3.99) in Tea | sprite none | animator Entry\n"
+                + "Room/TeaLiquid: active at (0.00, 0.00, 0.00) in Room | sprite none RGBA(0.500, 0.300, 0.100, 1.000)", output);
+            Assert.Contains("Room/Glass: active at (6.00, 2.40, 3.99) in Tea | sprite none | animator anim0\nRoom/TeaTap/open: active", output);
+            Assert.Contains("Room/TeaTap/open: inactive", output);
+            Assert.Contains("Mouth/Glass: active at (-5.69, -1.40, 1.85) turned (-0.00, 0.00, 50.00) in Mouth | sprite none | animator anim1", output);
+            Assert.EndsWith("Mouth/Glass: active at (-6.00, -1.40, 1.85) in Mouth | sprite none | animator anim1\n", output);
+        }
+
+        [Fact]
+        public void HatGoesOnTheHeadOneAtATimeAndGlassesOnTheEyes()
+        {
+            string extra = "object Room/Hat IOHats SpriteRenderer\nset Room/Hat Transform.localPosition 0,3,2\nset Room/Hat BoxCollider2D.size 1,0.4\nset Room/Hat IOHats.canGoOnHead true\n"
+                + "object Room/Cap IOHats SpriteRenderer\nset Room/Cap Transform.localPosition 2,3,2\nset Room/Cap BoxCollider2D.size 1,0.4\nset Room/Cap IOHats.canGoOnHead true\n"
+                + "object Room/Specs IOEyeGlass SpriteRenderer\nset Room/Specs Transform.localPosition 4,3,2\nset Room/Specs BoxCollider2D.size 0.6,0.2\n";
+            string output = Play(Drag("0 3", "-6 -0.5") + "show Room/Hat\n" + Drag("2 3", "-6 -0.5") + "show Room/Cap\n" + Drag("4 3", "-6 -0.8") + "show Room/Specs\n", extra);
+            Assert.Contains("Room/Hat: active at (-6.00, -0.40, 1.89) in HatSlot", output);
+            Assert.Contains("Room/Cap: active at (-6.00, -0.50, 5.30) in scene", output);
+            Assert.EndsWith("Room/Specs: active at (-6.00, -0.80, 1.89) in Glasses | sprite none\n", output);
+        }
+
+        [Fact]
+        public void ShelfLinesItemsUpWithinItsWidthEachAStepBehind()
+        {
+            string extra = "object Room/Pear IOSuperMarketFruit SpriteRenderer\nset Room/Pear Transform.localPosition -3,3,2\nset Room/Pear BoxCollider2D.size 0.5,0.5\n";
+            string output = Play(Drag("-3 3", "5.2 1.3") + "show Room/Pear\n" + Drag("3 1.35", "1 1.3") + "show Room/Apple\n", extra);
+            Assert.Contains("Room/Pear: active at (5.00, 1.40, 3.89) in Shelf", output);
+            Assert.EndsWith("Room/Apple: active at (1.00, 1.40, 3.88) in Shelf | sprite none\n", output);
+        }
+
+        [Fact]
+        public void ShelfVariantsKeepTheirRules()
+        {
+            string extra = "object Room/Candy IECandyShelf\nset Room/Candy Transform.localPosition -4,3,4\nset Room/Candy BoxCollider2D.size 2,0.3\n"
+                + "object Room/Clock IEClockWall\nset Room/Clock Transform.localPosition 0,3,4\nset Room/Clock BoxCollider2D.size 2,1\n"
+                + "object Room/Headphones IEHeadphoneStand\nset Room/Headphones Transform.localPosition 4,3,4\nset Room/Headphones BoxCollider2D.size 1,0.3\n"
+                + "object Room/Stage IEMusicalPlatform\nset Room/Stage Transform.localPosition 0,-4,4\nset Room/Stage BoxCollider2D.size 2,0.3\n"
+                + "object Room/Stand IECutleryStand\nset Room/Stand Transform.localPosition 6,-1,4\nset Room/Stand BoxCollider2D.size 1,0.3\n"
+                + "object Room/Spoon IOCutlery SpriteRenderer\nset Room/Spoon Transform.localPosition 4,-3,2\nset Room/Spoon BoxCollider2D.size 0.2,0.6\n"
+                + "set Room/Spoon IOCutlery.sprite2 Sprites/spoon_standing\n"
+                + "object Room/Brushes IEBrushContainer\nset Room/Brushes Transform.localPosition -6,1,4\nset Room/Brushes BoxCollider2D.size 1.5,0.3\nset Room/Brushes IEBrushContainer.localZ -0.1\n"
+                + "object Room/Box IOSObject SpriteRenderer\nset Room/Box Transform.localPosition 1,-2,2\nset Room/Box BoxCollider2D.size 0.4,0.4\n"
+                + "object Room/Drum IOSObject SpriteRenderer\nset Room/Drum Transform.localPosition -1,-2,2\nset Room/Drum BoxCollider2D.size 0.4,0.4\n";
+            string output = Play("set Room/Drum IOSObject.id 33\n" + Drag("1 -2", "-4 3.3") + "show Room/Box\n" + Drag("3 1.35", "-4 3.3") + "show Room/Apple\n"
+                + Drag("-4 3.3", "0 2.8") + "show Room/Box\n" + Drag("0 2.8", "4 3.2") + "show Room/Box\n" + Drag("4 3.2", "0 -3.8") + "show Room/Box\n"
+                + Drag("-1 -2", "0.5 -3.8") + "show Room/Drum\n" + "set Room/Drum IOSObject.id 40\n" + Drag("0.5 -3.8", "0 2.8") + "show Room/Drum\n"
+                + Drag("4 -3", "6 -0.6") + "show Room/Spoon\n" + Drag("0 -4", "-6 1.3") + "show Room/Box\n" + Drag("-4 3", "-5.5 1.3") + "show Room/Apple\n", extra);
+Assert.Contains("Room/Box: active at (-4.00, 3.30, 9.10) in scene", output);
+            Assert.Contains("Room/Apple: active at (-4.00, 3.00, 3.99) in Candy", output);
+            Assert.Contains("Room/Box: active at (0.00, 2.80, 8.60) in scene", output);
+            Assert.Contains("Room/Box: active at (4.00, 3.20, 9.00) in scene", output);
+            Assert.Contains("Room/Box: active at (0.00, -4.00, 3.99) in Stage", output);
+            Assert.Contains("Room/Drum: active at (0.50, -3.80, 2.00) in scene", output);
+            Assert.Contains("Room/Drum: active at (-0.00, 3.00, 3.99) in Clock", output);
+            Assert.Contains("Room/Spoon: active at (6.00, -1.00, 3.99) in Stand | sprite Sprites/spoon_standing", output);
+            Assert.Contains("Room/Box: active at (-6.00, 1.00, 3.90) in Brushes", output);
+            Assert.EndsWith("Room/Apple: active at (-5.62, 1.00, 3.90) in Brushes | sprite none\n", output);
+        }
+
+        [Fact]
+        public void HatStandHoldsOneHatTiltedAndScaled()
+        {
+            string extra = "object Room/HatStand IEHatStand\nset Room/HatStand Transform.localPosition 0,3,4\nset Room/HatStand BoxCollider2D.size 1,1\nset Room/HatStand IEHatStand.scaleX 0.8\n"
+                + "object Room/Hat IOHats SpriteRenderer\nset Room/Hat Transform.localPosition -3,-3,2\nset Room/Hat BoxCollider2D.size 1,0.4\nset Room/Hat IOHats.tiltedHat Sprites/hat_tilted\n"
+                + "object Room/Cap IOHats SpriteRenderer\nset Room/Cap Transform.localPosition 3,-3,2\nset Room/Cap BoxCollider2D.size 1,0.4\n";
+            string output = Play(Drag("-3 -3", "0 3.2") + "show Room/Hat\n" + Drag("3 -3", "0 3.2") + "show Room/Cap\n", extra);
+            Assert.Contains("Room/Hat: active at (-0.00, 3.00, 4.00) scaled (0.80, 1.00, 1.00) in HatStand | sprite Sprites/hat_tilted", output);
+            Assert.EndsWith("Room/Cap: active at (0.00, 3.20, 9.00) in scene | sprite none\n", output);
+        }
+
+        [Fact]
+        public void WeighingMachineShowsTheWeightUntilTheItemIsTaken()
+        {
+            string extra = "object Room/Scale IEWeighMachine\nset Room/Scale Transform.localPosition 0,3,4\nset Room/Scale BoxCollider2D.size 2,0.3\n"
+                + "object Room/Scale/Display TMPro.TextMeshProUGUI\nset Room/Scale IEWeighMachine.weighingText @Room/Scale/Display\n";
+            string output = Play("show Room/Scale/Display\n" + Drag("3 1.35", "0 3.3") + "show Room/Scale/Display\n" + Drag("0 3", "-3 -3") + "show Room/Scale/Display\n", extra);
+            Assert.StartsWith("Room/Scale/Display: active at (0.00, 3.00, 4.00) in Scale | text \"0.00\"", output);
+            Assert.Contains("Scale | text \"10.00\"", output);
+            Assert.EndsWith("Scale | text \"0.00\"\n", output);
+        }
+
+        [Fact]
+        public void ScannerScansAndThePaymentMachineShowsAnAmount()
+        {
+            string extra = "object Room/Scanner IEScanner\nset Room/Scanner Transform.localPosition 0,3,4\nset Room/Scanner BoxCollider2D.size 2,0.3\n"
+                + "object Room/Scanner/Beam Animator\nset Room/Scanner IEScanner.scanningAnim @Room/Scanner/Beam\n"
+                + "object Room/Till IOPaymentMachine\nset Room/Till Transform.localPosition 5,-3,4\nset Room/Till IOPaymentMachine.isStatic true\n"
+                + "object Room/Till/Screen TMPro.TextMeshProUGUI\nset Room/Till IOPaymentMachine.numberText @Room/Till/Screen\n";
+            string output = Play(Drag("3 1.35", "0 3.3") + "show Room/Scanner\nshow Room/Scanner/Beam\ntap 5 -3\nwait 0.1\nshow Room/Till\nshow Room/Till/Screen\n", extra);
+            Assert.Contains("Room/Scanner: active at (0.00, 3.00, 4.00) in Room | sound Audio/barcode scanner playing\nRoom/Scanner/Beam: active at (0.00, 3.00, 4.00) in Scanner | animator anim0", output);
+            Assert.Contains("Room/Till: active at (5.00, -3.00, 4.00) in Room | sound Audio/cash machine playing", output);
+            Assert.Matches(@"Till \| text ""\$[0-9]+\.00""\n$", output);
+        }
+
+        [Fact]
+        public void TrolleyCarriesWhatIsPutInItsBasket()
+        {
+            string extra = "object Room/Trolley IOTrolly\nset Room/Trolley Transform.localPosition 0,-3,3\nset Room/Trolley BoxCollider2D.size 2,1.5\n"
+                + "object Room/Trolley/Basket IETrollyContainer\nset Room/Trolley/Basket Transform.localPosition 0,0.2,-0.2\nset Room/Trolley/Basket BoxCollider2D.size 1.8,0.4\n"
+                + "set Room/Trolley/Basket IETrollyContainer.localY 0.3\n";
+            string output = Play("show Room/Trolley\n" + Drag("3 1.35", "0 -2.5") + "show Room/Apple\n" + Drag("-0.8 -3.5", "3 -3.5") + "show Room/Trolley\nshow Room/Apple\n", extra);
+            Assert.Contains("Room/Apple: active at (0.00, -2.50, 2.79) in Basket", output);
+            Assert.Contains("Room/Trolley: active at (3.80, -3.00, 2.25) in scene | sound Audio/trolly playing\nRoom/Apple: active at (3.80, -2.50, 2.04) in Basket", output);
+        }
+
+        [Fact]
+        public void PlatesStackAndTakeFoodAndTheBasketTakesItemsOnTop()
+        {
+            string extra = "object Room/Plate IOPlate SpriteRenderer\nset Room/Plate Transform.localPosition 0,-3,3\nset Room/Plate BoxCollider2D.size 1.2,0.3\nset Room/Plate IOPlate.localY 0.3\n"
+                + "object Room/Plate2 IOPlate SpriteRenderer\nset Room/Plate2 Transform.localPosition 3,-3,3\nset Room/Plate2 BoxCollider2D.size 1.2,0.3\nset Room/Plate2 IOPlate.localY 0.3\n"
+                + "object Room/Soup IOFood SpriteRenderer\nset Room/Soup Transform.localPosition -3,-3,2\nset Room/Soup BoxCollider2D.size 0.6,0.4\n"
+                + "object Room/Basket IOFoodBasket SpriteRenderer\nset Room/Basket Transform.localPosition -5,3,3\nset Room/Basket BoxCollider2D.size 1.5,0.6\n"
+                + "set Room/Basket IOFoodBasket.localY -0.1\nset Room/Basket IOFoodBasket.localZ -0.1\n";
+            string output = Play(Drag("-3 -3", "0 -2.7") + "show Room/Soup\n" + Drag("3 -3", "0 -2.9") + "show Room/Plate2\n" + Drag("3 1.35", "-5 3.5") + "show Room/Apple\n", extra);
+            Assert.Contains("Room/Soup: active at (-0.00, -2.70, 3.00) in Plate", output);
+            Assert.Contains("Room/Plate2: active at (0.00, -2.70, 3.00) in Plate", output);
+            Assert.EndsWith("Room/Apple: active at (-5.00, 3.45, 2.90) in Basket | sprite none\n", output);
+        }
+    }
+}
