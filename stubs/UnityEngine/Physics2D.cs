@@ -88,6 +88,8 @@ namespace UnityEngine
 
         internal bool Takes => enabled && !destroyed && gameObject.activeInHierarchy && gameObject.inScene;
 
+        internal override string Describe() => enabled ? null : "collider off";
+
         public Bounds bounds
         {
             get

@@ -3,7 +3,7 @@ namespace SuperMarket.Object
     /// <summary>
     /// Ids of the things in the shop. Hand, Mouth, Hat, EyeGlasses, GiftPaper, Toys, Food, Glass
     /// and SMFruits agree with the literal ids that the receivers test; HeadBelt is the gift
-    /// paper's handle.
+    /// paper's handle and Cup the table shelf.
     /// </summary>
     public enum Character
     {
@@ -17,7 +17,7 @@ namespace SuperMarket.Object
         Food = 31,
         Plate = 32,
         Glass = 36,
-        Cup = 37,
+        Cup = 41,
         SMFruits = 42,
         Light = 43,
         MusicalInstrument = 44,

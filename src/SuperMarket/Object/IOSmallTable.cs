@@ -55,7 +55,7 @@ namespace SuperMarket.Object
                     // Each character is dropped 2 units below the table and unparented.
                     iO.Position = new Vector3(Position.x, Position.y - 2);
                     iO.SetParent(null, null);
-                    children[i].GetComponent<IOCharacter>().OnReleased();
+                    iO.OnReleased();
                 }
             }
         }
