@@ -39,7 +39,6 @@ namespace UnityEngine
     {
         public int fingerId;
         public Vector2 position;
-        public Vector2 deltaPosition;
         public TouchPhase phase;
     }
 
@@ -49,11 +48,7 @@ namespace UnityEngine
         private static readonly Dictionary<int, Queue<Touch>> queued = new Dictionary<int, Queue<Touch>>();
         private static readonly List<Touch> current = new List<Touch>();
 
-        public static int touchCount => current.Count;
-
         public static Touch[] touches => current.ToArray();
-
-        public static Touch GetTouch(int index) => current[index];
 
         internal static void Reset()
         {
@@ -77,7 +72,6 @@ namespace UnityEngine
             {
                 Touch t = current[i];
                 t.phase = TouchPhase.Stationary;
-                t.deltaPosition = Vector2.zero;
                 current[i] = t;
             }
             foreach (KeyValuePair<int, Queue<Touch>> finger in queued)
@@ -88,7 +82,6 @@ namespace UnityEngine
                 }
                 Touch next = finger.Value.Dequeue();
                 int i = current.FindIndex(t => t.fingerId == finger.Key);
-                next.deltaPosition = i < 0 ? Vector2.zero : next.position - current[i].position;
                 if (i < 0)
                 {
                     current.Add(next);

@@ -16,13 +16,9 @@ namespace UnityEngine
 
         public string tag { get => gameObjectField.tag; set => gameObjectField.tag = value; }
 
-        public bool CompareTag(string value) => gameObjectField.tag == value;
-
         public Component GetComponent(Type type) => gameObjectField.GetComponent(type);
 
         public T GetComponent<T>() => gameObjectField.GetComponent<T>();
-
-        public T[] GetComponents<T>() => gameObjectField.GetComponents<T>();
 
         public T GetComponentInParent<T>() => gameObjectField.GetComponentInParent<T>();
 

@@ -315,7 +315,6 @@ namespace UnityEngine
         internal static int frameCount;
 
         public static float deltaTime => Engine.FrameTime;
-        public static float fixedDeltaTime => Engine.FrameTime;
         public static float time => frameCount * Engine.FrameTime;
     }
 }

@@ -35,8 +35,6 @@ namespace UnityEngine
 
         public bool activeInHierarchy => active && (transform.parent is null || transform.parent.gameObject.activeInHierarchy);
 
-        public bool CompareTag(string value) => tag == value;
-
         public void SetActive(bool value)
         {
             if (active == value)
@@ -79,8 +77,6 @@ namespace UnityEngine
 
         public T GetComponent<T>() => components.OfType<T>().FirstOrDefault();
 
-        public T[] GetComponents<T>() => components.OfType<T>().ToArray();
-
         public T GetComponentInParent<T>()
         {
             for (Transform t = transform; t != null; t = t.parent)
@@ -117,25 +113,6 @@ namespace UnityEngine
         }
 
         internal static IEnumerable<GameObject> SceneObjects => Engine.objects.Where(o => o.inScene && !o.destroyed).ToList();
-
-        // A name, or a path from a root object ("a/b/c"); only active objects are found, as in Unity.
-        public static GameObject Find(string name)
-        {
-            string[] parts = name.TrimStart('/').Split('/');
-            foreach (GameObject root in SceneObjects.Where(o => o.transform.parent is null && o.name == parts[0]))
-            {
-                Transform t = parts.Length == 1 ? root.transform : root.transform.Find(string.Join("/", parts.Skip(1)));
-                if (t != null && t.gameObject.activeInHierarchy)
-                {
-                    return t.gameObject;
-                }
-            }
-            if (parts.Length == 1)
-            {
-                return SceneObjects.FirstOrDefault(o => o.name == name && o.activeInHierarchy);
-            }
-            return null;
-        }
 
         public static GameObject FindGameObjectWithTag(string tag) => SceneObjects.FirstOrDefault(o => o.tag == tag && o.activeInHierarchy);
     }

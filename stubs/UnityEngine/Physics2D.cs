@@ -9,7 +9,6 @@ namespace UnityEngine
     {
         public Vector3 min, max;
 
-        public Vector3 center => (min + max) * 0.5f;
         public Vector3 size => max - min;
     }
 

@@ -17,8 +17,6 @@ namespace UnityEngine
 
         public Transform parent { get => parentField; set => SetParent(value); }
 
-        public Transform root => parentField is null ? this : parentField.root;
-
         public int childCount => children.Count;
 
         public Transform GetChild(int index) => children[index];
@@ -38,8 +36,6 @@ namespace UnityEngine
         }
 
         public Vector3 eulerAngles { get => rotation.eulerAngles; set => rotation = Quaternion.Euler(value); }
-
-        public Vector3 localEulerAngles { get => localRotation.eulerAngles; set => localRotation = Quaternion.Euler(value); }
 
         public void Rotate(Vector3 eulers) => localRotation = localRotation * Quaternion.Euler(eulers);
 
