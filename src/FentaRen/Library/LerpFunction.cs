@@ -15,18 +15,5 @@ namespace FentaRen.Library
         public WaitForSeconds wait;
         public bool playGroundHitSound;
         public Action<IObject> OnFinish;
-
-        public static LerpFunction GetLerpFunction(EasingFunction.Function function, float step)
-        {
-            return new LerpFunction { function = function, step = step };
-        }
-
-        /// <summary>
-        /// A drop that bounces on landing, with the ground-hit sound, in half a second.
-        /// </summary>
-        public static LerpFunction GetGroundHitFunction()
-        {
-            return new LerpFunction { function = EasingFunction.EaseOutBounce, step = Time.deltaTime * 2f, playGroundHitSound = true };
-        }
     }
 }

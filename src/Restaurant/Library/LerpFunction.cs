@@ -20,13 +20,5 @@ namespace Restaurant.Library
         {
             return new LerpFunction { function = function, step = step };
         }
-
-        /// <summary>
-        /// A drop that bounces on landing, with the ground-hit sound, in half a second.
-        /// </summary>
-        public static LerpFunction GetGroundHitFunction()
-        {
-            return new LerpFunction { function = EasingFunction.EaseOutBounce, step = Time.deltaTime * 2f, playGroundHitSound = true };
-        }
     }
 }

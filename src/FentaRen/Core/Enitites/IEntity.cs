@@ -122,10 +122,6 @@ public abstract class IEntity : MonoBehaviour {
         return a.min.x < b.max.x && a.max.x > b.min.x && a.min.y < b.max.y && a.max.y > b.min.y;
     }
 
-    public bool IsOverlapPoint(Vector2 point) {
-        return MainCollider.OverlapPoint(point);
-    }
-
     /// <summary>
     /// With restart false a clip that is already playing goes on undisturbed.
     /// </summary>

@@ -123,10 +123,6 @@ namespace Restaurant.Core.Enitites {
             return a.min.x < b.max.x && a.max.x > b.min.x && a.min.y < b.max.y && a.max.y > b.min.y;
         }
 
-        public bool IsOverlapPoint(Vector2 point) {
-            return MainCollider.OverlapPoint(point);
-        }
-
         /// <summary>
         /// With restart false a clip that is already playing goes on undisturbed.
         /// </summary>
@@ -136,10 +132,6 @@ namespace Restaurant.Core.Enitites {
             }
             audioSource.clip = clip;
             audioSource.Play();
-        }
-
-        public void StopSound() {
-            audioSource.Stop();
         }
 
         /// <summary>
