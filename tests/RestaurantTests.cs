@@ -12,6 +12,9 @@ namespace Tests
             + "object Room/Oven/open\nobject Room/Oven/close\nobject Room/Oven/Fog\nobject Room/Oven/Fog2\nset Room/Oven IOOven.foggAnim @Room/Oven/Fog\n"
             + "set Room/Oven IOOven.foggAnim2 @Room/Oven/Fog2\nobject Room/Fish IOFish\nset Room/Fish Transform.localPosition -6,2,2\nset Room/Fish BoxCollider2D.size 0.8,0.4\n";
 
+        private const string Tap = "object Room/Tap IOWaterTap\nset Room/Tap Transform.localPosition 0,3,3\nset Room/Tap BoxCollider2D.size 1,1.5\nset Room/Tap IOWaterTap.isStatic true\nobject Room/Tap/water\n"
+            + "set Room/Tap IOWaterTap.watertap @Room/Tap/water\n";
+
         private static string Play(string script, string extra = "") => Scene("Restaurant", script, extra);
 
         [Fact]
@@ -172,9 +175,7 @@ namespace Tests
         [Fact]
         public void WaterTapFillsAGlassUnderItOrDraggedOverIt()
         {
-            string extra = Glass + "object Room/Glass2 IOGlass\nset Room/Glass2 Transform.localPosition -4,3,2\nset Room/Glass2 BoxCollider2D.size 0.5,0.8\nobject Room/Glass2/filler SpriteRenderer\n"
-                + "object Room/Tap IOWaterTap\nset Room/Tap Transform.localPosition 0,3,3\nset Room/Tap BoxCollider2D.size 1,1.5\nset Room/Tap IOWaterTap.isStatic true\nobject Room/Tap/water\n"
-                + "set Room/Tap IOWaterTap.watertap @Room/Tap/water\n";
+            string extra = Glass + "object Room/Glass2 IOGlass\nset Room/Glass2 Transform.localPosition -4,3,2\nset Room/Glass2 BoxCollider2D.size 0.5,0.8\nobject Room/Glass2/filler SpriteRenderer\n" + Tap;
             string output = Play(Drag("-6 3", "0 2.6") + "show Room/Glass/filler\ntap 0 3.6\nwait 1.2\nshow Room/Tap/water\nshow Room/Glass/filler\ndown -4 3\nmove 0.2 2.6\nwait 1.5\nup 0.2 2.6\nwait 0.1\n"
                 + "show Room/Glass2/filler\ntap 0 3.6\nwait 0.1\nshow Room/Tap/water\n", extra);
             Assert.Contains("Room/Glass/filler: active at (-0.00, 2.60, 8.20) in Glass | sprite none RGBA(0.000, 0.000, 0.000, 0.000)\n", output);
@@ -187,9 +188,7 @@ namespace Tests
         [Fact]
         public void TurningTheTapOffFillsNothing()
         {
-            string extra = "object Room/Jug IOLiquidCarrier\nset Room/Jug Transform.localPosition -6,3,2\nset Room/Jug BoxCollider2D.size 0.5,0.8\nobject Room/Jug/filler SpriteRenderer\n"
-                + "object Room/Tap IOWaterTap\nset Room/Tap Transform.localPosition 0,3,3\nset Room/Tap BoxCollider2D.size 1,1.5\nset Room/Tap IOWaterTap.isStatic true\nobject Room/Tap/water\n"
-                + "set Room/Tap IOWaterTap.watertap @Room/Tap/water\n";
+            string extra = "object Room/Jug IOLiquidCarrier\nset Room/Jug Transform.localPosition -6,3,2\nset Room/Jug BoxCollider2D.size 0.5,0.8\nobject Room/Jug/filler SpriteRenderer\n" + Tap;
             string output = Play("tap 0 3.6\nwait 0.1\n" + Drag("-6 3", "0 2.6") + "tap 0 3.6\nwait 1.5\nshow Room/Jug/filler\n", extra);
             Assert.EndsWith("in Jug | sprite none RGBA(0.000, 0.000, 0.000, 0.000)\n", output);
         }
