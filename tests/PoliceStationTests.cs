@@ -100,14 +100,22 @@ namespace Tests
             Assert.Contains("Room/Cookie: active at (3.00, 0.00, 2.50) in Room\n" + mouth + "/Open State: inactive", output);
         }
 
+        private const string Bottle = "object Room/Bottle IOBottle\nset Room/Bottle Transform.localPosition 0,2,2\nset Room/Bottle BoxCollider2D.size 0.4,0.8\nobject Room/Bottle/filler SpriteRenderer\n";
+
         [Fact]
         public void BottleHeldOverTheMouthIsDrunkEmpty()
         {
-            string extra = "object Room/Bottle IOBottle\nset Room/Bottle Transform.localPosition 0,2,2\nset Room/Bottle BoxCollider2D.size 0.4,0.8\nobject Room/Bottle/filler SpriteRenderer\n";
-            string output = Play("down 0 2\nmove -6 -1.4\nwait 1\nshow Room/Bottle\nshow Room/Bottle/filler\nwait 1\nshow Room/Bottle/filler\n", extra);
+            string output = Play("down 0 2\nmove -6 -1.4\nwait 1\nshow Room/Bottle\nshow Room/Bottle/filler\nwait 1\nshow Room/Bottle/filler\n", Bottle);
             Assert.Contains("sound Audio/drinking playing", output);
             Assert.Contains("filler: active at (-6.00, -1.40, -45.00) in Bottle | sprite none RGBA(255.000", output);
             Assert.Contains("sprite none RGBA(0.000, 0.000, 0.000, 0.000)", output);
+        }
+
+        [Fact]
+        public void DrunkBottleLetGoOnAHandIsHeldThere()
+        {
+            string output = Play("down 0 2\nmove -6 -1.4\nwait 2\nmove -7 -2\nwait 1\nup -7 -2\nwait 1\nshow Room/Bottle\n", Bottle);
+            Assert.EndsWith("Room/Bottle: active at (-7.00, -2.00, 1.90) in Slot\n", output);
         }
 
         [Fact]
@@ -215,6 +223,14 @@ namespace Tests
         }
 
         [Fact]
+        public void CookieDroppedInAnEmptyBowlSitsInIt()
+        {
+            string extra = "object Room/Bowl IOBowl\nset Room/Bowl Transform.localPosition 0,-4,3\nset Room/Bowl BoxCollider2D.size 1.2,0.5\n";
+            string output = Play(Drag("3 0", "0 -3.8") + "show Room/Cookie\n", extra);
+            Assert.Matches(@"Room/Cookie: active at \(0\.00, -3\.90, 2\.[7-9][0-9]\) in Bowl", output);
+        }
+
+        [Fact]
         public void SlidingObjectMovesOnlySideways()
         {
             string output = Play("down 0 -4\nmove 1 -2\nwait 0.05\nshow Room/Slider\nmove 5 -2\nwait 1\nup 5 -2\nwait 0.2\nshow Room/Slider\n", Limited("IOMiscellaneousThing", "Slider"));
@@ -248,11 +264,11 @@ namespace Tests
         {
             string extra = "object Room2 InteractiveSystem\nset Room2 Transform.localPosition 40,0,0\nset Room2 BoxCollider2D.size 16,10\nset Room2 InteractiveSystem.Camera @Camera\n"
                 + "object Room2/Ground IEMainGround\nset Room2/Ground Transform.localPosition 0,-3,5\nset Room2/Ground BoxCollider2D.size 16,4\n"
-                + "set Room2 InteractiveSystem.mainGround @Room2/Ground\nobject Room2/Spawn\nset Room2/Spawn Transform.localPosition 0,-2,0\n"
+                + "set Room2 InteractiveSystem.mainGround @Room2/Ground\nobject Room2/Spawn\nset Room2/Spawn Transform.localPosition 0,-7,0\n"
                 + "object Room/Switch IOSceneSwitch\nset Room/Switch IOSceneSwitch.targetScene @Room2\nset Room/Switch IOSceneSwitch.spawnPoint @Room2/Spawn\n";
             string output = Play("call Room/Switch IOSceneSwitch.SendParcel @Room/Cookie\ncall Room/Switch IOSceneSwitch.Switch\nwait 1\nshow Room\nshow Room2\nshow Room/Cookie\n", extra);
             Assert.Contains("Analytics: Police Station: Switch Scene | Scene | Room2\nRoom: inactive at (0.00, 0.00, 0.00) in scene\nRoom2: active", output);
-            Assert.Matches(@"Room/Cookie: active at \((38|39|40)\.00, -[0-9.]+, 4\.[0-9]+\) in Room2", output);
+            Assert.Matches(@"Room/Cookie: active at \((38|39|40)\.00, -4\.75, [0-9.]+\) in Room2", output);
         }
     }
 }

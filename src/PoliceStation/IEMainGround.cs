@@ -56,7 +56,7 @@ namespace PoliceStation
             if (pos != Vector3.zero)
             {
                 pos.z = GetZOrder(interactee.Bottom);
-                interactee.MoveTo(pos);
+                interactee.MoveTo(pos, null, false);
             }
             return true;
         }

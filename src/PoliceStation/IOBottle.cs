@@ -61,7 +61,6 @@ namespace PoliceStation
             if (base.OnPointerUp(worldPoint, pointerId))
             {
                 drinking = false;
-                OnReleased();
             }
             return null;
         }

@@ -38,7 +38,7 @@ namespace PoliceStation
                     // Depth is random between localZ - 0.2 and localZ, -0.3 to -0.1 by default, so
                     // stacked pieces don't share one depth.
                     pos.z = Position.z + Random.Range(localZ - 0.2f, localZ);
-                    interactee.MoveTo(pos);
+                    interactee.MoveTo(pos, null, false);
                     return true;
 
                 default:
