@@ -116,6 +116,15 @@ namespace Tests
         }
 
         [Fact]
+        public void StoveRefusesAPlate()
+        {
+            string extra = "object Room/Plate IOPlate\nset Room/Plate Transform.localPosition 0,-4,3\nset Room/Plate BoxCollider2D.size 1.6,0.4\n";
+            string output = Play(Drag("0 -4", "4 -1.2") + "show Room/Plate\nshow Room/Stove\n", extra);
+            Assert.DoesNotContain("Plate handled By Stove", output);
+            Assert.EndsWith("Room/Plate: active at (4.00, -1.20, 4.60) in scene\nRoom/Stove: active at (4.00, -1.50, 3.00) in Room | sprite Sprites/stove_off\n", output);
+        }
+
+        [Fact]
         public void WaterTapRunsAndFillsAGlassUnderIt()
         {
             string extra = Glass + "object Room/Tap IOWaterTap\nset Room/Tap Transform.localPosition -3,-2.5,3\nset Room/Tap BoxCollider2D.size 1,1\nobject Room/Tap/water\n";

@@ -72,6 +72,16 @@ namespace Tests
         }
 
         [Fact]
+        public void KnifeGoesBackToItsStartRotationAndTiltsOnEachHold()
+        {
+            string extra = "object Room/Knife IOKnife\nset Room/Knife Transform.localPosition 6,3,2\nset Room/Knife Transform.eulerAngles 0,0,10\n"
+                + "set Room/Knife BoxCollider2D.size 0.3,1\nobject Room/Knife/Blade Animator\n";
+            string output = Play("down 6 3\nwait 0.1\nup 6 3\nwait 0.1\nshow Knife\ndown 6 3\nwait 0.1\nshow Knife\n", extra);
+            Assert.Contains("Knife: active at (6.00, 3.00, 8.48) turned (-0.00, 0.00, 10.00) in scene\n", output);
+            Assert.EndsWith("Knife: active at (6.00, 3.00, -45.00) turned (-0.00, 0.00, 50.00) in scene\n", output);
+        }
+
+        [Fact]
         public void StoveCooksThePotAndSmokesTheStovePot()
         {
             string extra = "object Room/StovePot IOStovePot\nset Room/StovePot Transform.localPosition 3,-4,2\nset Room/StovePot BoxCollider2D.size 1.2,0.6\n"
@@ -106,6 +116,15 @@ namespace Tests
             Assert.Contains("Room/Fish: active at (0.00, 2.45, 3.90) in Oven\nRoom/Oven/Fog: active", output);
             Assert.Equal(3, output.Split("Room/Fish: active at (0.00, 2.45, 3.90) in Oven\n").Length);
             Assert.EndsWith("Room/Fish: active at (-4.00, -2.00, 3.80) in scene\n", output);
+        }
+
+        [Fact]
+        public void OvenRefusesMeat()
+        {
+            string extra = "object Room/Meat IOMeat\nset Room/Meat Transform.localPosition -5,4,2\nset Room/Meat BoxCollider2D.size 0.6,0.4\n";
+            string output = Play("tap 0.8 3.5\nwait 0.1\n" + Drag("-5 4", "0 3") + "show Room/Meat\n", Oven + extra);
+            Assert.DoesNotContain("Meat handled By Oven", output);
+            Assert.EndsWith("Room/Meat: active at (-0.00, 3.00, 8.80) in scene\n", output);
         }
 
         [Fact]
@@ -193,17 +212,86 @@ namespace Tests
             Assert.EndsWith("in Jug | sprite none RGBA(0.000, 0.000, 0.000, 0.000)\n", output);
         }
 
+        private const string Bottle = "object Waterfall\nasset waterfall Waterfall\nobject Room/Bottle IORotateBottle\nset Room/Bottle Transform.localPosition 2,2,2\n"
+            + "set Room/Bottle BoxCollider2D.size 0.4,1\nset Room/Bottle IORotateBottle.liquidColor 0,1,0,1\nset Room/Bottle IORotateBottle.rotate 0,0,120\n"
+            + "object Room/Bottle/LidCollider BoxCollider2D\nset Room/Bottle/LidCollider Transform.localPosition 0,0.6,0\nset Room/Bottle/LidCollider BoxCollider2D.size 0.2,0.2\n";
+
         [Fact]
         public void BottlePoursItsColourIntoAGlass()
         {
-            string extra = Glass + "object Waterfall\nasset waterfall Waterfall\nobject Room/Bottle IORotateBottle\nset Room/Bottle Transform.localPosition 2,2,2\n"
-                + "set Room/Bottle BoxCollider2D.size 0.4,1\nset Room/Bottle IORotateBottle.liquidColor 0,1,0,1\nset Room/Bottle IORotateBottle.rotate 0,0,120\n"
-                + "object Room/Bottle/LidCollider BoxCollider2D\nset Room/Bottle/LidCollider Transform.localPosition 0,0.6,0\nset Room/Bottle/LidCollider BoxCollider2D.size 0.2,0.2\n";
-            string output = Play("down 2 2\nmove -5.8 3\nwait 2\nshow Bottle\nshow Bottle/Sound\nshow Room/Glass/filler\nup -5.8 3\nwait 0.5\nshow Bottle\n", extra);
+            string output = Play("down 2 2\nmove -5.8 3\nwait 2\nshow Bottle\nshow Bottle/Sound\nshow Room/Glass/filler\nup -5.8 3\nwait 0.5\nshow Bottle\n", Glass + Bottle);
             Assert.Contains("Bottle: active at (-5.80, 3.00, -45.00) turned (-0.00, 0.00, 120.00) in scene", output);
             Assert.Contains("in Bottle | sound Audio/WaterPour looping", output);
             Assert.Contains("Room/Glass/filler: active at (-6.00, 3.00, 2.00) in Glass | sprite none RGBA(0.000, 1.000, 0.000, 1.000)", output);
-            Assert.EndsWith("Bottle: active at (-5.80, 3.00, 8.50) in scene\n", output);
+            Assert.EndsWith("Bottle: active at (-5.80, 3.00, 8.58) in scene\n", output);
+        }
+
+        [Fact]
+        public void PouringBottleDroppedOnTheChairIsSeated()
+        {
+            string output = Play(Drag("2 2", "-2 -2") + "show Room/Bottle\n", Bottle);
+            Assert.EndsWith("Room/Bottle: active at (-2.00, -1.58, 2.90) in Chair\n", output);
+        }
+
+        [Fact]
+        public void PlatesSeatFoodOnTheirBaseline()
+        {
+            string extra = "object Room/Plate IOPlate\nset Room/Plate Transform.localPosition 0,-4,3\nset Room/Plate BoxCollider2D.size 1.6,0.4\nset Room/Plate IOPlate.baseLine 0,0.2,-0.1\n"
+                + "object Room/Core IOPlateCore\nset Room/Core Transform.localPosition 0,3,4\nset Room/Core BoxCollider2D.size 1.6,0.4\nset Room/Core IOPlateCore.baseLine 0,0.2,-0.1\n"
+                + "object Room/Fish IOFish\nset Room/Fish Transform.localPosition -6,2,2\nset Room/Fish BoxCollider2D.size 0.8,0.4\n";
+            string output = Play(Drag("-6 2", "0 -3.9") + "show Room/Fish\n" + Drag("5 0", "0 3") + "show Room/Brinjal\n", extra);
+            Assert.Contains("Room/Fish: active at (0.00, -3.80, 2.90) in Plate\n", output);
+            Assert.EndsWith("Room/Brinjal: active at (0.00, 3.20, 3.90) in Core\n", output);
+        }
+
+        [Fact]
+        public void BinTrashesFoodThatComesBackAndItsLidClosesIt()
+        {
+            string extra = "object Room/Bin IODustbin\nset Room/Bin Transform.localPosition 6,3,3\nset Room/Bin BoxCollider2D.size 1.5,1.5\nset Room/Bin IODustbin.baseLine 0,0.75,-0.1\n"
+                + "object Room/Lid IODustbinTop\nset Room/Lid Transform.localPosition -6,3,3\nset Room/Lid BoxCollider2D.size 1.6,0.3\n";
+            string output = Play("down 3 0\nmove 6 3\nwait 1\nup 6 3\nwait 0.1\nshow Room/Bin\nwait 5\nshow Room/Tomato\n" + Drag("-6 3", "6 3.8") + Drag("3 0", "5.1 3")
+                + "show Room/Tomato\n" + Drag("6 3.9", "0 3") + Drag("5 3", "5.1 3") + "show Room/Tomato\n", extra);
+            Assert.Contains("Room/Bin: active at (6.00, 3.00, 3.00) in Room | sound Audio/trash playing\n", output);
+            Assert.Contains("Room/Tomato: active at (3.00, 0.00, 2.88) in scene\n", output);
+            Assert.Contains("Room/Tomato: active at (5.10, 3.00, 8.75) in scene\n", output);
+            Assert.Equal(3, output.Split("Tomato handled By Bin").Length);
+            Assert.EndsWith("-25.00, 10.00) in scene\n", output);
+        }
+
+        [Fact]
+        public void TappedThingsShowTheirChange()
+        {
+            string extra = "object Room/TV IOTV\nset Room/TV Transform.localPosition -6,4,4\nobject Room/TV/Video\nset Room/TV IOTV.videoPlayer @Room/TV/Video\n"
+                + "object Room/Speaker IOSpeaker\nset Room/Speaker Transform.localPosition -4,4,4\nset Room/Speaker IOSpeaker.audioClips [Audio/song0 Audio/song1 Audio/song2]\n"
+                + "object Room/Speaker/open\nobject Room/Light IOLight\nset Room/Light Transform.localPosition -2,4,4\nobject Room/Light/Bulb SpriteRenderer\n"
+                + "set Room/Light IOLight.colors [1,1,1 1,0,0 0,1,0 0,0,1 1,1,0 0,1,1]\nobject Room/Candle IOCandle SpriteRenderer\nset Room/Candle Transform.localPosition 0,4,4\n"
+                + "set Room/Candle IOCandle.on Sprites/candle_on\nset Room/Candle IOCandle.off Sprites/candle_off\nobject Room/Candle/Flame Animator\n"
+                + "object Room/Picture IOSpriteChange SpriteRenderer\nset Room/Picture Transform.localPosition 2,4,4\nset Room/Picture IOSpriteChange.sprites [Sprites/pic0 Sprites/pic1]\n"
+                + "object Room/Bell IOOnTapAnimation AudioSource\nset Room/Bell Transform.localPosition 4,4,4\nset Room/Bell AudioSource.clip Audio/bell\n";
+            string output = Play("tap -6 4\nwait 0.1\nshow Room/TV\nshow Room/TV/Video\ntap -4 4\nwait 0.1\nshow Room/Speaker/open\ntap -4 4\nwait 0.1\ntap -4 4\nwait 0.1\n"
+                + "show Room/Speaker\nshow Room/Speaker/open\nwait 1\nshow Room/Light/Bulb\nwait 1\nshow Room/Light/Bulb\ntap -2 4\nwait 1.5\nshow Room/Light/Bulb\ntap -2 4\nwait 0.1\n"
+                + "show Room/Light/Bulb\ntap 0 4\nwait 0.1\nshow Room/Candle\nshow Room/Candle/Flame\ntap 2 4\nwait 0.1\nshow Room/Picture\ntap 4 4\nwait 0.1\nshow Room/Bell\n", extra);
+            Assert.Contains("Room/TV: active at (-6.00, 4.00, 4.00) in Room | sound Audio/tv on and off playing\nRoom/TV/Video: active", output);
+            Assert.Contains("Room/Speaker/open: active", output);
+            Assert.Contains("sound Audio/song0 playing\nRoom/Speaker/open: inactive", output);
+            Assert.Contains("RGBA(0.000, 0.000, 1.000, 1.000)\nRoom/Light/Bulb: active at (-2.00, 4.00, 4.00) in Light | sprite none RGBA(0.000, 1.000, 1.000, 1.000)\n"
+                + "Room/Light/Bulb: active at (-2.00, 4.00, 4.00) in Light | sprite none RGBA(1.000, 0.000, 0.000, 1.000)\n"
+                + "Room/Light/Bulb: active at (-2.00, 4.00, 4.00) in Light | sprite none RGBA(0.000, 1.000, 0.000, 1.000)\n", output);
+            Assert.Contains("sound Audio/candle click playing | sprite Sprites/candle_off\nRoom/Candle/Flame: active at (0.00, 4.00, 9.50) in Candle | animator CandleAnimation", output);
+            Assert.Contains("sound Audio/selected object picking and frame change sound playing | sprite Sprites/pic1", output);
+            Assert.EndsWith("animator Entry triggered isClicked | sound Audio/bell playing\n", output);
+        }
+
+        [Fact]
+        public void SceneSwitchActivatesItsRoomAndMovesTheParcelsThere()
+        {
+            string extra = "object Room2 InteractiveSystem\nset Room2 Transform.localPosition 40,0,0\nset Room2 BoxCollider2D.size 16,10\nset Room2 InteractiveSystem.Camera @Camera\n"
+                + "object Room2/Ground IEMainGround\nset Room2/Ground Transform.localPosition 0,-3,5\nset Room2/Ground BoxCollider2D.size 16,4\n"
+                + "set Room2 InteractiveSystem.mainGround @Room2/Ground\nobject Room2/Spawn\nset Room2/Spawn Transform.localPosition 0,-7,0\n"
+                + "object Room/Switch IOSceneSwitch\nset Room/Switch IOSceneSwitch.targetScene @Room2\nset Room/Switch IOSceneSwitch.spawnPoint @Room2/Spawn\n";
+            string output = Play("call Room/Switch IOSceneSwitch.SendParcel @Room/Tomato\ncall Room/Switch IOSceneSwitch.Switch\nwait 1\nshow Room\nshow Room2\nshow Room/Tomato\n", extra);
+            Assert.Contains("Analytics: Restaurant: Switch Scene | Scene | Room2\nRoom: inactive at (0.00, 0.00, 0.00) in scene\nRoom2: active", output);
+            Assert.Matches(@"Room/Tomato: active at \((38|39|40)\.00, -4\.75, [0-9.]+\) in Room2", output);
         }
     }
 }

@@ -32,7 +32,7 @@ namespace FentaRen
 
 			Vector3 newPos = transform.TransformPoint(baseLine);
 
-			// Ids other than 26 and 27 still return true without being placed.
+			// Ids other than 26 and 27 are refused.
 			switch (interactee.id)
 			{
 				// Id 26 is cast to IOCookingPot, and any other type there throws.
@@ -48,6 +48,8 @@ namespace FentaRen
 						break;
 					}
 
+				default:
+					return false;
 			}
 
 			return true;

@@ -45,7 +45,7 @@ namespace Restaurant {
 			              if(newDropPos != Vector3.zero) {
 				                // Depth is derived from the item's bottom edge.
 				                newDropPos.z = GetZOrder(interactee.Bottom);
-				                interactee.MoveTo(newDropPos, null);
+				                interactee.MoveTo(newDropPos, null, false);
 			              }
 			              // The drop is always accepted, even when nothing was moved.
 			              return true;

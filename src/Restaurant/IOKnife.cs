@@ -20,6 +20,7 @@ namespace Restaurant {
             onReleaseFilter.AddInteractors (5119, Fish.id, 5127, 5130, 5143, 5144, 4, 5122);
             knifeAnimation = GetComponentInChildren<Animator>();
             knife = Resources.Load<AudioClip>("Audio/knife slice");
+            startRotation = transform.rotation;
         }
 
         /// <summary>

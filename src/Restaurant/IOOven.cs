@@ -41,7 +41,7 @@ namespace Restaurant
 			}
 			
 
-			// Ids without a case still return true and are not placed.
+			// Ids without a case are refused.
 			switch (interactee.id) {
 
 				case 5119: // food
@@ -95,6 +95,8 @@ namespace Restaurant
 					isFruit = true;
 					PlayAnim();
 					break;
+				default:
+					return false;
 			}
 
 			return true;

@@ -83,7 +83,6 @@ namespace Restaurant {
                 waterFall.SetActive(false);
                 soundObj.SetActive(false);
                 transform.rotation = startRotation;
-                OnReleased();
             }
 
             return base.OnPointerUp(worldPoint, pointerId);

@@ -4,13 +4,15 @@ using System.Collections.Generic;
 using Restaurant.Core.Systems;
 using UnityEngine;
 
-namespace Restaurant.Core.Enitites {
+namespace Restaurant.Core.Enitites
+{
     /// <summary>
     /// Base of everything in a room that can take or be handed an object. Every entity joins the
     /// InteractiveSystem above it when it wakes, then runs Init.
     /// </summary>
     [RequireComponent(typeof(BoxCollider2D), typeof(AudioSource))]
-    public abstract class IEntity : MonoBehaviour {
+    public abstract class IEntity : MonoBehaviour
+    {
         /// <summary>
         /// The value of a pointer id while no pointer owns the object.
         /// </summary>
@@ -37,7 +39,8 @@ namespace Restaurant.Core.Enitites {
         public float Left => MainCollider.bounds.min.x;
         public float Right => MainCollider.bounds.max.x;
 
-        protected virtual void Awake() {
+        protected virtual void Awake()
+        {
             audioSource = GetComponent<AudioSource>();
             SetISystem();
             Init();
@@ -45,37 +48,45 @@ namespace Restaurant.Core.Enitites {
 
         public abstract void Init();
 
-        public virtual void IEUpdate() {
+        public virtual void IEUpdate()
+        {
         }
 
         /// <summary>
         /// Joins the InteractiveSystem found at or above this object.
         /// </summary>
-        public void SetISystem() {
+        public void SetISystem()
+        {
             SetISystem(GetComponentInParent<InteractiveSystem>());
         }
 
         /// <summary>
         /// Leaves the current system, if any, and joins the given one; null only leaves.
         /// </summary>
-        public void SetISystem(InteractiveSystem system) {
-            if (iSystem == system) {
+        public void SetISystem(InteractiveSystem system)
+        {
+            if (iSystem == system)
+            {
                 return;
             }
-            if (iSystem) {
+            if (iSystem)
+            {
                 OnUnRegistered();
             }
             iSystem = system;
-            if (iSystem) {
+            if (iSystem)
+            {
                 OnRegistered();
             }
         }
 
-        public virtual void OnRegistered() {
+        public virtual void OnRegistered()
+        {
             iSystem.RegisterIEntity(this);
         }
 
-        public virtual void OnUnRegistered() {
+        public virtual void OnUnRegistered()
+        {
             iSystem.UnRegisterIEntity(this);
         }
 
@@ -83,42 +94,51 @@ namespace Restaurant.Core.Enitites {
         /// The old parent is told first, then the new one. Without a parent the object goes back to
         /// the scene root.
         /// </summary>
-        public virtual void SetParent(IEntity parent = null, Transform parentTransform = null) {
+        public virtual void SetParent(IEntity parent = null, Transform parentTransform = null)
+        {
             var oldParent = Parent;
             Parent = parent;
             transform.SetParent(parentTransform ? parentTransform : parent ? parent.transform : null);
-            if (oldParent) {
+            if (oldParent)
+            {
                 oldParent.OnChildRemoved(this);
             }
-            if (parent) {
+            if (parent)
+            {
                 parent.OnChildAttached(this);
             }
         }
 
-        public virtual void OnChildAttached(IEntity child) {
+        public virtual void OnChildAttached(IEntity child)
+        {
         }
 
-        public virtual void OnChildRemoved(IEntity child) {
+        public virtual void OnChildRemoved(IEntity child)
+        {
         }
 
-        public virtual bool OnHandleInteractee(IObject interactee) {
+        public virtual bool OnHandleInteractee(IObject interactee)
+        {
             return false;
         }
 
-        public virtual bool OnObstructInteractee(IObject interactee) {
+        public virtual bool OnObstructInteractee(IObject interactee)
+        {
             return false;
         }
 
         /// <summary>
         /// The world position at which the bottom of this entity lies at the given height.
         /// </summary>
-        public virtual Vector3 PositionAfterSettingBottom(float bottom) {
+        public virtual Vector3 PositionAfterSettingBottom(float bottom)
+        {
             var pos = transform.position;
             pos.y += bottom - Bottom;
             return pos;
         }
 
-        public bool IsOverlapAABB(IEntity other) {
+        public bool IsOverlapAABB(IEntity other)
+        {
             Bounds a = MainCollider.bounds, b = other.MainCollider.bounds;
             return a.min.x < b.max.x && a.max.x > b.min.x && a.min.y < b.max.y && a.max.y > b.min.y;
         }
@@ -126,8 +146,10 @@ namespace Restaurant.Core.Enitites {
         /// <summary>
         /// With restart false a clip that is already playing goes on undisturbed.
         /// </summary>
-        public void PlaySound(AudioClip clip, bool restart = true) {
-            if (!clip || (!restart && audioSource.isPlaying && audioSource.clip == clip)) {
+        public void PlaySound(AudioClip clip, bool restart = true)
+        {
+            if (!clip || (!restart && audioSource.isPlaying && audioSource.clip == clip))
+            {
                 return;
             }
             audioSource.clip = clip;
@@ -137,18 +159,21 @@ namespace Restaurant.Core.Enitites {
         /// <summary>
         /// Brings the entity back to where it started; the default does nothing.
         /// </summary>
-        public virtual IEnumerator ResetPosition() {
+        public virtual IEnumerator ResetPosition()
+        {
             yield break;
         }
 
         /// <summary>
         /// Runs the action on the next frame.
         /// </summary>
-        public void LateExec(Action action) {
+        public void LateExec(Action action)
+        {
             StartCoroutine(NextFrame(action));
         }
 
-        IEnumerator NextFrame(Action action) {
+        IEnumerator NextFrame(Action action)
+        {
             yield return null;
             action();
         }

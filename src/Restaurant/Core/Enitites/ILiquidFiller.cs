@@ -1,7 +1,9 @@
 using UnityEngine;
 
-namespace Restaurant.Core.Enitites {
-    public interface ILiquidFiller {
+namespace Restaurant.Core.Enitites
+{
+    public interface ILiquidFiller
+    {
         IEntity GetEntity();
 
         Color GetLiquidColor();

@@ -1,10 +1,12 @@
 using UnityEngine;
 
-namespace Restaurant.Core.Enitites {
+namespace Restaurant.Core.Enitites
+{
     /// <summary>
     /// The point of an item, in its own space, that lands on a seat, hand or head.
     /// </summary>
-    public class RestPoint : MonoBehaviour {
+    public class RestPoint : MonoBehaviour
+    {
         public Vector2 restPoint;
     }
 }
