@@ -92,6 +92,14 @@ namespace Tests
         }
 
         [Fact]
+        public void APressPassesTheBinThatRefusesItToTheItemBehind()
+        {
+            string output = Play(Drag("3 0", "6 -2.6") + "show Room/Cup\n" + Drag("6 -2.6", "0 -3") + "show Room/Cup\n", Cup + Bin);
+            Assert.Contains("Room/Cup: active at (6.00, -2.60, 3.15) in scene\n", output);
+            Assert.EndsWith("Room/Cup: active at (0.00, -3.00, 2.75) in scene\n", output);
+        }
+
+        [Fact]
         public void PlateHoldsOneItemButStacksId18()
         {
             string extra = "object Room/Plate IOPlate\nset Room/Plate Transform.localPosition 0,-4,3\nset Room/Plate BoxCollider2D.size 1.6,0.4\n" + Cup

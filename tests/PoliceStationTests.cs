@@ -124,7 +124,7 @@ namespace Tests
             string output = Play(DoorTap + Drag("-6 -2", "0 1.5") + "show Room/Cop\n" + DoorTap + "show Room/Door/close\n" + Drag("0 1.5", "-4 -2")
                 + "show Room/Cop\n" + DoorTap + Drag("0 1.5", "-4 -2") + "show Room/Cop\n", Jail);
             Assert.Contains("Room/Cop: active at (0.00, 2.50, 3.40) in Jail | sound Audio/character drop playing\n", output);
-            Assert.Contains("Room/Door/close: active at (0.00, 2.00, 4.00) in Door\nRoom/Cop: active at (0.00, 2.50, 3.40) in Jail\n", output);
+            Assert.Contains("Room/Door/close: active at (0.00, 2.00, 4.00) in Door\nAnalytics: Police Station: Object Selected | Name | Door\nRoom/Cop: active at (0.00, 2.50, 3.40) in Jail\n", output);
             Assert.EndsWith("Room/Cop: active at (-4.00, -1.00, 3.50) in scene\n", output);
         }
 

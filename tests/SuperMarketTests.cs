@@ -54,6 +54,25 @@ namespace Tests
         }
 
         [Fact]
+        public void ADrinkLetGoAtTheMouthStaysWhereItWasLetGo()
+        {
+            string output = Play(Drag("-3 3", "6 2.6") + "tap 6 3.5\nwait 2.1\ndown 6 2.4\nmove -6 -1.4\nwait 1.5\nup -6 -1.4\nwait 1\n" + Drag("-6 -2.5", "-2 -2")
+                + "show Room/Shopper\nshow Room/Glass\n", Glass + Tea);
+            Assert.EndsWith("Room/Shopper: active at (-2.00, -1.00, 2.90) in Chair\nRoom/Glass: active at (-6.00, -1.40, 4.20) in scene | sprite none | animator anim1\n", output);
+        }
+
+        [Fact]
+        public void FoodOverTheMouthOpensItAndIsEatenAndComesBack()
+        {
+            string mouth = Body + "Head/Face/Mouth";
+            string output = Play("down 3 1.35\nmove -6 -1.4\nwait 1\nshow \"" + mouth + "/Open State\"\nup -6 -1.4\nwait 0.1\nshow " + mouth + "\nshow Room/Apple\nwait 6\nshow Room/Apple\n");
+            Assert.Contains("Mouth/Open State: active", output);
+            Assert.Contains("Mouth: active at (-6.00, -1.40, 1.85) in Face | sound Audio/eating sound playing\n"
+                + "Room/Apple: active at (-6.00, -1.40, 1.85) in Mouth | sprite none RGBA(1.000, 1.000, 1.000, 0.000)", output);
+            Assert.EndsWith("Room/Apple: active at (3.00, 1.40, 3.89) in Shelf | sprite none\n", output);
+        }
+
+        [Fact]
         public void HatGoesOnTheHeadOneAtATimeAndGlassesOnTheEyes()
         {
             string extra = "object Room/Hat IOHats SpriteRenderer\nset Room/Hat Transform.localPosition 0,3,2\nset Room/Hat BoxCollider2D.size 1,0.4\nset Room/Hat IOHats.canGoOnHead true\n"
@@ -177,10 +196,11 @@ Assert.Contains("Room/Box: active at (-4.00, 3.30, 9.10) in scene", output);
                 + "set Room/Paper BoxCollider2D.size 2,0.4\nset Room/Paper IOGiftPaper.localY 0.3\nset Room/Paper IOGiftPaper.GiftBox @Box\nobject Room/Poof Animator\n"
                 + "set Room/Paper IOGiftPaper.PoofAnim @Room/Poof\nset Room/Paper IOGiftPaper.straightGiftPaper Sprites/paper_straight\n"
                 + "object Room/Teddy IOToys SpriteRenderer\nset Room/Teddy Transform.localPosition -3,2,2\nset Room/Teddy BoxCollider2D.size 0.6,0.6\n";
-            string output = Play(Drag("-3 2", "0 -2.8") + "show Room/Paper/Teddy\nwait 0.6\nshow Room/Poof\nshow Room/Paper\nwait 1\nshow Room/Box\nshow Room/Paper\n", extra);
-            Assert.Contains("Room/Paper/Teddy: active at (-0.00, -2.70, 3.00) in Paper", output);
+            string output = Play(Drag("-3 2", "0 -2.8") + "show Room/Paper/Teddy\nwait 0.6\nshow Room/Poof\nshow Room/Paper\nwait 1\nshow Room/Box\nshow Room/Paper\nwait 3\nshow Room/Teddy\n", extra);
+            Assert.Contains("Room/Paper/Teddy: inactive at (-0.00, -2.70, 3.00) in Paper", output);
             Assert.Contains("Analytics: Super Market: GiftBoxCreated  | Box created for Teddy (SuperMarket.Object.IOToys)\nRoom/Poof: active at (0.00, 0.00, 0.00) in Room | animator anim0", output);
             Assert.Contains("Room/Box: active at (0.00, -3.00, 3.00) in Room\nRoom/Paper: inactive", output);
+            Assert.EndsWith("Room/Teddy: active at (-3.00, 2.00, 7.70) in scene | sprite none\n", output);
         }
 
         [Fact]

@@ -72,6 +72,16 @@ namespace SuperMarket.Object
         }
 
         /// <summary>
+        /// Hides the item; the system, which stays active, brings it back at its own place.
+        /// </summary>
+        public override bool OnTrashed()
+        {
+            OnConsume();
+            iSystem.StartCoroutine(ResetPosition());
+            return true;
+        }
+
+        /// <summary>
         /// After 5 s the item is back where it started and released there.
         /// </summary>
         public virtual IEnumerator ResetPosition()

@@ -5,9 +5,10 @@ using UnityEngine;
 namespace PoliceStation.Core.Systems
 {
     /// <summary>
-    /// Turns the touches into pointer calls: a touch that begins on an object goes to the front-most
-    /// one as OnPointerDown, its moves as OnPointerDrag and its end as OnPointerUp. A short press that
-    /// hardly moved is also a tap, given to the front-most object under it that takes it.
+    /// Turns the touches into pointer calls: a touch that begins on an object goes as OnPointerDown to
+    /// the front-most one under it that takes it, its moves as OnPointerDrag and its end as OnPointerUp.
+    /// A short press that hardly moved is also a tap, given to the front-most object under it that
+    /// takes it.
     /// </summary>
     public class InputSystem
     {
@@ -43,11 +44,14 @@ namespace PoliceStation.Core.Systems
                     case TouchPhase.Began:
                         pressPoints[id] = point;
                         pressTimes[id] = Time.time;
-                        List<IObject> hits = system.GetIObjectsAt(point);
-                        IObject pressed = hits.Count > 0 ? hits[0].OnPointerDown(point, id) : null;
-                        if (pressed)
+                        foreach (IObject hit in system.GetIObjectsAt(point))
                         {
-                            dragged[id] = pressed;
+                            IObject pressed = hit.OnPointerDown(point, id);
+                            if (pressed)
+                            {
+                                dragged[id] = pressed;
+                                break;
+                            }
                         }
                         break;
                     case TouchPhase.Moved:

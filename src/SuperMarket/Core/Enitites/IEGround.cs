@@ -19,6 +19,11 @@ namespace SuperMarket.Core.Enitites
 
         public override bool OnHandleInteractee(IObject interactee)
         {
+            // An object that its holder still carries leaves it, as a picked-up object does.
+            if (interactee.Parent && interactee.transform.parent == interactee.Parent.transform)
+            {
+                interactee.SetParent(null);
+            }
             Vector3 pos = interactee.Position;
             pos.z = GetZOrder(interactee.Bottom);
             interactee.MoveTo(pos);
