@@ -135,17 +135,17 @@ namespace Tests
         [Fact]
         public void WaterTapRunsAndFillsAGlassUnderIt()
         {
-            string extra = Glass + "object Room/Tap IOWaterTap\nset Room/Tap Transform.localPosition -3,-2.5,3\nset Room/Tap BoxCollider2D.size 1,1\nobject Room/Tap/water\n";
+            string extra = Glass + "object Room/Tap IOWaterTap\nset Room/Tap Transform.localPosition -3,-2.5,3\nset Room/Tap BoxCollider2D.size 1,1\nset Room/Tap IOWaterTap.isStatic true\nobject Room/Tap/water\n";
             string output = Play("tap -3 -2.3\nwait 0.1\nshow Room/Tap\nshow Room/Tap/water\nwait 1.2\nshow Room/Glass/filler\ntap -3 -2.3\nwait 0.1\nshow Room/Tap\n", extra);
-            Assert.Contains("Room/Tap: active at (-3.00, -2.50, 3.00) in scene | sound Audio/tap water edited looping\nRoom/Tap/water: active", output);
+            Assert.Contains("Room/Tap: active at (-3.00, -2.50, 3.00) in Room | sound Audio/tap water edited looping\nRoom/Tap/water: active", output);
             Assert.Contains("Room/Glass/filler: active at (-3.00, -3.00, 2.00) in Glass | sprite none RGBA(0.000, 0.000, 1.000, 1.000)", output);
-            Assert.EndsWith("Room/Tap: active at (-3.00, -2.50, 3.00) in scene\n", output);
+            Assert.EndsWith("Room/Tap: active at (-3.00, -2.50, 3.00) in Room\n", output);
         }
 
         [Fact]
         public void TurningTheTapOffFillsNothing()
         {
-            string extra = Glass + "object Room/Tap IOWaterTap\nset Room/Tap Transform.localPosition 0,-2.5,3\nset Room/Tap BoxCollider2D.size 1,1\nobject Room/Tap/water\n";
+            string extra = Glass + "object Room/Tap IOWaterTap\nset Room/Tap Transform.localPosition 0,-2.5,3\nset Room/Tap BoxCollider2D.size 1,1\nset Room/Tap IOWaterTap.isStatic true\nobject Room/Tap/water\n";
             string output = Play("tap 0 -2.3\nwait 0.1\n" + Drag("-3 -3", "0 -2.5") + "tap 0 -2.3\nwait 1.5\nshow Room/Glass/filler\n", extra);
             Assert.EndsWith("in Glass | sprite none RGBA(0.000, 0.000, 0.000, 0.000)\n", output);
         }

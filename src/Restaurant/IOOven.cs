@@ -165,8 +165,8 @@ namespace Restaurant
 		}
 
 		/// <summary>
-		/// Any child removal turns the fog off, clears isFood and forgets the stored items, so an
-		/// item taken out is no longer locked when the door closes.
+		/// Any child removal turns the fog off, clears isFood and forgets the stored items, so
+		/// closing the door locks only an item that is inside.
 		/// </summary>
 		public override void OnChildRemoved (IEntity child) {
 			isFood = false;

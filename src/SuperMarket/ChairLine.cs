@@ -7,7 +7,6 @@ namespace SuperMarket
     /// </summary>
     public class ChairLine : MonoBehaviour
     {
-        public BoxCollider2D boxCollider;
         public float restingLine;
 
         void OnDrawGizmosSelected()

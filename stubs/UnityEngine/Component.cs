@@ -59,8 +59,6 @@ namespace UnityEngine
 
         public void StopCoroutine(Coroutine routine) => Engine.StopCoroutine(routine);
 
-        public void StopAllCoroutines() => Engine.StopCoroutines(this);
-
         public static void print(object message) => Debug.Log(message);
     }
 }

@@ -23,8 +23,6 @@ namespace UnityEngine
             request = client.PostAsync(url, new FormUrlEncodedContent(form.fields));
         }
 
-        public bool isDone => request.IsCompleted;
-
         // The request is waited for when the coroutine first asks, so a run does not depend on the clock.
         public override bool keepWaiting
         {

@@ -15,16 +15,6 @@ namespace FentaRen.Library
             return start + (end - start) * Mathf.Clamp01(value);
         }
 
-        public static float EaseInQuad(float start, float end, float value)
-        {
-            return start + (end - start) * value * value;
-        }
-
-        public static float EaseOutQuad(float start, float end, float value)
-        {
-            return start - (end - start) * value * (value - 2f);
-        }
-
         public static float EaseOutCirc(float start, float end, float value)
         {
             value -= 1f;

@@ -1,20 +1,12 @@
-using System;
-using Restaurant.Core.Enitites;
-using UnityEngine;
-
 namespace Restaurant.Library
 {
     /// <summary>
-    /// How IObject.MoveTo travels: the curve, the progress added each step, the wait between
-    /// steps (null: one frame), whether the ground-hit sound plays, and what runs at the end.
+    /// How IObject.MoveTo travels: the curve and the progress added each frame.
     /// </summary>
     public class LerpFunction
     {
         public EasingFunction.Function function = EasingFunction.Linear;
         public float step;
-        public WaitForSeconds wait;
-        public bool playGroundHitSound;
-        public Action<IObject> OnFinish;
 
         public static LerpFunction GetLerpFunction(EasingFunction.Function function, float step)
         {

@@ -12,7 +12,7 @@ namespace SuperMarket.Entity
         }
         protected override float SetPlacementRange(float pos)
         {
-            // Narrower than IEShelf: ±Width/2·placementRange instead of ±Width/placementRange.
+            // The same range as IEShelf: ±Width/2·placementRange.
             pos = Mathf.Clamp(pos, (0f - Width) / 2f * placementRange, Width / 2f * placementRange);
             return pos;
         }

@@ -3,7 +3,8 @@ using UnityEngine;
 namespace FentaRen.Core.Enitites {
 /// <summary>
 /// The floor, where an object that nothing else takes is left: inside the room's bounds, its depth
-/// set from its bottom so that lower objects are drawn in front, and all in front of the floor.
+/// set from its bottom so that lower objects are drawn in front; one whose bottom is above the
+/// floor's top goes behind it.
 /// </summary>
 public class IEGround : IEntity {
     /// <summary>

@@ -1,6 +1,6 @@
 namespace FentaRen.Core.Enitites {
 /// <summary>
-/// An upright piece of the room; a drop it takes is not logged.
+/// An upright piece of the room; it takes no drop.
 /// </summary>
 public class IEWall : IEntity {
     public override void Init() {

@@ -104,10 +104,6 @@ public abstract class IEntity : MonoBehaviour {
         return false;
     }
 
-    public virtual bool OnObstructInteractee(IObject interactee) {
-        return false;
-    }
-
     /// <summary>
     /// The world position at which the bottom of this entity lies at the given height.
     /// </summary>

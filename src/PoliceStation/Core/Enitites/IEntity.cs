@@ -103,10 +103,6 @@ namespace PoliceStation.Core.Enitites {
             return false;
         }
 
-        public virtual bool OnObstructInteractee(IObject interactee) {
-            return false;
-        }
-
         /// <summary>
         /// The world position at which the bottom of this entity lies at the given height.
         /// </summary>

@@ -1,5 +1,4 @@
 using UnityEngine;
-using System;
 using System.Collections.Generic;
 using PoliceStation.Library.Extensions;
 using System.Collections;
@@ -12,7 +11,7 @@ namespace PoliceStation.Core.Enitites
     /// Release hands the object to the first overlapping entity that accepts it, or else to the
     /// main ground.
     /// </summary>
-    public abstract class IObject : IEntity, IComparable<IObject>
+    public abstract class IObject : IEntity
     {
         [SerializeField]
         protected bool isStatic;
@@ -27,7 +26,6 @@ namespace PoliceStation.Core.Enitites
         protected Vector2 touchPoint;
 
         ContactFilter2D contactFilter;
-        public bool onRelease = true;
 
         protected Coroutine moveCoroutine;
 
@@ -55,23 +53,9 @@ namespace PoliceStation.Core.Enitites
             }
         }
 
-        public Vector3 LocalScale
-        {
-            get
-            {
-                return this.transform.localScale;
-            }
-            set
-            {
-                this.transform.localScale = value;
-            }
-        }
-
         /// <summary>
         /// EMPTY in draggingPointerId means no pointer is dragging this object.
         /// </summary>
-        public bool IsSelected => draggingPointerId != EMPTY;
-
         protected int draggingPointerId = EMPTY;
 
         /// <summary>
@@ -174,11 +158,6 @@ namespace PoliceStation.Core.Enitites
             return newPosition;
         }
 
-        public virtual int GetTouchableInstanceID()
-        {
-            return TouchCollider.GetInstanceID();
-        }
-
         /// <summary>
         /// A second pointer gets null while the object is dragged. Keeping the offset stops the
         /// pivot from snapping to the finger.
@@ -237,8 +216,8 @@ namespace PoliceStation.Core.Enitites
         {
             if (draggingPointerId == pointerId)
             {
-                // Ownership is cleared before OnReleased, so IsSelected is already false inside
-                // the release handlers.
+                // Ownership is cleared before OnReleased, so the release handlers already see no
+                // pointer dragging it.
                 draggingPointerId = EMPTY;
                 OnReleased();
                 return this;
@@ -342,7 +321,6 @@ namespace PoliceStation.Core.Enitites
             // about 0.083, or roughly 12 steps.
             float step = lerpFunction == null ? 5 * Time.deltaTime : lerpFunction.step;
             EasingFunction.Function function = lerpFunction == null ? EasingFunction.Linear : lerpFunction.function;
-            WaitForSeconds wait = lerpFunction == null ? null : lerpFunction.wait;
             bool playGroundHitSound = lerpFunction == null ? false : lerpFunction.playGroundHitSound;
 
             float alpha = 0;
@@ -361,15 +339,11 @@ namespace PoliceStation.Core.Enitites
                 }
                 else if(alpha >= 1)
                     break;
-                yield return wait;
+                yield return null;
                 alpha += step;
             }
 
-            // Cleared before OnFinish, so a move that OnFinish starts keeps its handle.
             moveCoroutine = null;
-
-            if (lerpFunction != null && lerpFunction.OnFinish != null)
-                lerpFunction.OnFinish(this);
         }
 
         protected virtual void OnMoved(Vector2 moveVector)
@@ -410,11 +384,6 @@ namespace PoliceStation.Core.Enitites
                     if (onReleaseFilter.IsMatch(interactee.id) && OnHandleInteractor(interactee))
                     {
                         resultEntity = interactee;
-                        break;
-                    }
-                    else if(interactee.OnObstructInteractee(this))
-                    {
-                        Debug.Log(name + " obstructed By "+ interactee, interactee);
                         break;
                     }
                 }
@@ -470,83 +439,8 @@ namespace PoliceStation.Core.Enitites
             return intercator.OnHandleInteractee(this);
         }
 
-        /// <summary>
-        /// Sorts higher z first.
-        /// </summary>
-        public int CompareTo(IObject other)
-        {
-            if (other.Position.z > Position.z)
-                return 1;
-            else
-                return -1;
-        }
-
         public virtual void PlayGroundHitSound() => PlaySound(groundHitClip);
         public virtual void PlayPickSound() => PlaySound(pickClip);
-
-        /// <summary>
-        /// Falls with a bounce when the vertical distance exceeds 2 units. For example, dropping
-        /// from y 5 to y 1 is 4 units, so it bounces. Shorter drops use a plain MoveTo.
-        /// </summary>
-        public void DropTo(float worldBotton, float zOrder)
-        {
-            Vector3 pos = PositionAfterSettingBottom(worldBotton);
-            pos.z = zOrder;
-            if (Mathf.Abs(Position.y - pos.y) > 2)
-            {
-                moveCoroutine = StartCoroutine(FallFromAbove(pos));
-            }
-            else
-            {
-                MoveTo(pos);
-            }
-        }
-
-        /// <summary>
-        /// k rises by 0.04 per frame, so the fall takes 25 frames, and Clamp01 makes it end exactly
-        /// at 1. x reaches its target at k 0.5, and the ground-hit sound plays on the first frame
-        /// after that.
-        /// </summary>
-        private IEnumerator FallFromAbove(Vector3 targetPosition)
-        {
-            bool playGroundHitSound = true;
-            var startPosition = Position;
-            float k=0;
-            while (true)
-            {
-                if(k > .5f && playGroundHitSound)
-                {
-                    PlayGroundHitSound();
-                    playGroundHitSound = false;
-                }
-                Vector3 pos;
-                pos.x = EaseOutSingleBounce(startPosition.x, targetPosition.x, k<.5f?k:1);
-                pos.y = EaseOutSingleBounce(startPosition.y, targetPosition.y, k);
-                pos.z = targetPosition.z;
-                Position = pos;
-                if (k == 1) break;
-                k = Mathf.Clamp01(k + 4f * 0.01f);
-                yield return null;
-            }
-        }
-
-        /// <summary>
-        /// The first half eases in to the end. The third quarter rises 1 unit against the travel
-        /// direction, and the last quarter falls back to the end. The bounce height is always 1
-        /// unit, whatever the drop.
-        /// </summary>
-        float EaseOutSingleBounce(float start, float end, float value)
-        {
-            end -= start;
-            if (value < .5f) return end * EasingFunction.EaseInQuad(0, 1, value *2) + start;
-            if (value < .75)
-            {
-                value -= .5f;
-                return 1.00f * Mathf.Sign(-end) * EasingFunction.EaseOutQuad(0, 1, value *4) + (end + start);
-            }
-            value -= .75f;
-            return 1.00f*Mathf.Sign(-end) * EasingFunction.EaseInQuad(1, 0, value*4) + (end + start);
-        }
 
         /// <summary>
         /// Runs only if the press is still held after 0.5 s and has moved no more than 1 unit. It

@@ -122,11 +122,6 @@ namespace Restaurant.Core.Enitites
             return false;
         }
 
-        public virtual bool OnObstructInteractee(IObject interactee)
-        {
-            return false;
-        }
-
         /// <summary>
         /// The world position at which the bottom of this entity lies at the given height.
         /// </summary>

@@ -4,7 +4,7 @@ namespace SuperMarket.Core.Enitites
 {
     /// <summary>
     /// A floor: an object released on it stays where it is, its depth set from its bottom so that
-    /// lower objects are drawn in front, and all in front of the floor itself.
+    /// lower objects are drawn in front; one whose bottom is above the floor's top goes behind it.
     /// </summary>
     public class IEGround : IEntity
     {
