@@ -170,7 +170,7 @@ namespace FentaRen.Core.Enitites
 
         /// <summary>
         /// The selection event is logged even for static objects. Dragging then detaches the
-        /// object, sets z to -45 until a MoveTo or DropTo assigns a new z, and cancels any running
+        /// object, sets z to -45 until a MoveTo assigns a new z, and cancels any running
         /// MoveTo so it doesn't fight the drag.
         /// </summary>
         protected virtual void OnSelected()
@@ -358,7 +358,7 @@ namespace FentaRen.Core.Enitites
             if (isStatic) return;
             IEntity resultEntity = null;
             // The hovered interactor gets the first try. Otherwise the overlaps are tried in
-            // order, and an obstructing entity ends the search.
+            // order.
             if(hoverInteractor && OnHandleInteractor(hoverInteractor))
             {
                 resultEntity = hoverInteractor;
