@@ -28,7 +28,7 @@ namespace Tests
         public void DroppedObjectsStayInTheRoomAndAcceptedDropsAreLogged()
         {
             string output = Play(Drag("3 0", "7.9 -4.9") + "show Room/Cookie\n" + Drag("7.75 -4.75", "-2 -2.5") + "show Room/Cookie\n");
-            Assert.Contains("Room/Cookie: active at (7.75, -4.75, 0.85) in scene", output);
+            Assert.Contains("Room/Cookie: active at (7.75, -4.75, 1.00) in scene", output);
             Assert.Contains("Analytics: Police Station: Cookie | handled by | Chair (PoliceStation.Core.Enitites.IOChair)", output);
             Assert.Contains("Room/Cookie: active at (-2.00, -1.75, 2.90) in Chair", output);
         }
@@ -196,14 +196,17 @@ namespace Tests
                 + "object Room/Mid IEMidSurface\nset Room/Mid Transform.localPosition 0,3,4\nset Room/Mid BoxCollider2D.size 2,0.3\n"
                 + "object Room/Short IEShortSurface\nset Room/Short Transform.localPosition 3,3,4\nset Room/Short BoxCollider2D.size 2,0.3\n"
                 + "object Room/Book IOBooks\nset Room/Book Transform.localPosition -6,1,2\nset Room/Book BoxCollider2D.size 0.4,0.6\n"
-                + "object Room/Folder IOFolder\nset Room/Folder Transform.localPosition -2,1,2\nset Room/Folder BoxCollider2D.size 0.4,0.6\n";
+                + "object Room/Folder IOFolder\nset Room/Folder Transform.localPosition -2,1,2\nset Room/Folder BoxCollider2D.size 0.4,0.6\n"
+                + "object Room/Glass IOGlass\nset Room/Glass Transform.localPosition 6,1,2\nset Room/Glass BoxCollider2D.size 0.4,0.6\nobject Room/Glass/filler SpriteRenderer\n";
             string output = Play(Drag("-6 1", "-3 3.4") + "show Room/Book\n" + Drag("-3 3.45", "0 3.4") + "show Room/Book\n" + Drag("-2 1", "0.5 3.4")
-                + "show Room/Folder\n" + Drag("0.5 3.4", "3 3.4") + "show Room/Folder\n" + Drag("3 0", "3.5 3.4") + "show Room/Cookie\n", extra);
+                + "show Room/Folder\n" + Drag("0.5 3.4", "3 3.4") + "show Room/Folder\n" + Drag("3 0", "3.5 3.4") + "show Room/Cookie\n"
+                + Drag("6 1", "2.5 3.4") + "show Room/Glass\n", extra);
             Assert.Contains("Room/Book: active at (-3.00, 3.45, 3.90) in Shelf | sound Audio/ground_hit playing", output);
             Assert.Contains("0.00, 3.45, 3.90) in Mid", output);
             Assert.Contains("Room/Folder: active at (0.50, 3.40, 9.10) in scene", output);
             Assert.Contains("Room/Folder: active at (3.00, 3.45, 3.90) in Short", output);
             Assert.Contains("Room/Cookie: active at (3.50, 3.40, 3.90) in Short", output);
+            Assert.Contains("Room/Glass: active at (2.50, 3.45, 3.90) in Short", output);
         }
 
         [Fact]
@@ -213,12 +216,15 @@ namespace Tests
                 + "object Room/Food IOFood\nset Room/Food Transform.localPosition 2,1,2\nset Room/Food BoxCollider2D.size 0.5,0.5\n"
                 + "object Room/Rack IOAnyThingHolder\nset Room/Rack Transform.localPosition 7,2,3\nset Room/Rack BoxCollider2D.size 1,2.5\nset Room/Rack IOAnyThingHolder.isStatic true\n"
                 + "object Room/Catcher1 IOAnyThingCatcher\nset Room/Catcher1 Transform.localPosition 5,-3,2\nset Room/Catcher1 BoxCollider2D.size 0.5,0.5\n"
-                + "object Room/Catcher2 IOAnyThingCatcher\nset Room/Catcher2 Transform.localPosition 4,-4,2\nset Room/Catcher2 BoxCollider2D.size 0.5,0.5\n";
+                + "object Room/Catcher2 IOAnyThingCatcher\nset Room/Catcher2 Transform.localPosition 4,-4,2\nset Room/Catcher2 BoxCollider2D.size 0.5,0.5\n"
+                + "object Room/Catcher3 IOAnyThingCatcher\nset Room/Catcher3 Transform.localPosition 6,-4,2\nset Room/Catcher3 BoxCollider2D.size 0.5,0.5\n";
             string output = Play(Drag("2 1", "0 -3.8") + "show Room/Food\n" + Drag("3 0", "0.2 -3.8") + "show Room/Cookie\n" + Drag("5 -3", "7 2")
-                + Drag("4 -4", "7 2") + "show Room/Catcher1\nshow Room/Catcher2\n" + Drag("7 1.5", "3 -3") + "show Room/Catcher1\n", extra);
+                + Drag("4 -4", "7 2") + "show Room/Catcher1\nshow Room/Catcher2\n" + Drag("6 -4", "7 2") + Drag("7 2", "-2 -4") + "show Room/Catcher3\n"
+                + Drag("7 1.5", "3 -3") + "show Room/Catcher1\n", extra);
             Assert.Contains("Room/Food: active at (0.00, -3.75, 3.00) in Bowl", output);
             Assert.Contains("Room/Cookie: active at (0.20, -3.80, 1.95) in scene", output);
             Assert.Contains("Room/Catcher1: active at (7.00, 1.50, 2.90) in Rack\nRoom/Catcher2: active at (7.00, 2.50, 2.90) in Rack", output);
+            Assert.Contains("Room/Catcher3: active at (-2.00, -4.00, 1.75) in scene", output);
             Assert.EndsWith("Room/Catcher1: active at (3.00, -3.00, 2.75) in scene\n", output);
         }
 

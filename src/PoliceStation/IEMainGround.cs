@@ -51,11 +51,11 @@ namespace PoliceStation
             }
 
 
-            // The object moves only when a limit was crossed. Its z is recomputed from its bottom
-            // so depth order follows the new height.
+            // The object moves only when a limit was crossed. Its z is recomputed from the bottom
+            // it will have there, so depth order follows the new height.
             if (pos != Vector3.zero)
             {
-                pos.z = GetZOrder(interactee.Bottom);
+                pos.z = GetZOrder(interactee.Bottom + pos.y - interactee.Position.y);
                 interactee.MoveTo(pos, null, false);
             }
             return true;

@@ -28,9 +28,10 @@ namespace PoliceStation
             switch (interactee.id)
             {
                 case 34:
+                    // With both slots filled, the catcher is refused and goes to the next handler.
+                    if (list[0] && list[1])
+                        return false;
                     interactee.SetParent(this);
-                    // With both slots filled, the catcher is still parented but finds no slot, so
-                    // it is not repositioned.
                     AddSpect(interactee as IOAnyThingCatcher);
                     return true;
 

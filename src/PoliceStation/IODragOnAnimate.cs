@@ -33,7 +33,7 @@ namespace PoliceStation
                  
                 return this;
             }
-            return base.OnPointerDown(worldPoint, pointerId);
+            return null;
         }
 
         public override IObject OnPointerUp(Vector2 worldPoint, int pointerId)
@@ -44,9 +44,10 @@ namespace PoliceStation
                 {
                     anim.SetBool("tap", false);
                 }
+                return this;
             }
 
-            return base.OnPointerUp(worldPoint, pointerId);
+            return null;
         }
         public override bool OnTap(Vector2 worldPos, int pointerId)
         {

@@ -24,7 +24,7 @@ namespace PoliceStation
             base.Init();
 
             id = 24;
-            onReleaseFilter.AddInteractors(new int[] { 40, 104, 25, 25 });
+            onReleaseFilter.AddInteractors(new int[] { 40, 104, 25, 26 });
             fillerRenderer = transform.Find("filler").GetComponent<SpriteRenderer>();
 
             groundHitClip = Resources.Load<AudioClip>("Audio/ceramic_impact");

@@ -82,8 +82,8 @@ namespace PoliceStation.Core.Enitites.Character
 
             eyesOpenGO = transform.FindByHierarchy("Body", "Head", "Face", "Eyes", "Open State").gameObject;
             eyesClosedGO = transform.FindByHierarchy("Body", "Head", "Face", "Eyes", "Closed State").gameObject;
-            // Randomised per character so that characters do not blink in step. Eyes stay open
-            // 1.5–2.5 s and closed 0.15–0.25 s.
+            // Randomised per character so that characters do not blink in step. The first blink
+            // comes within 1 s; then eyes stay open 1.5–2.5 s and closed 0.15–0.25 s.
             RandomizeEyeBlinking();
             StartEyesBlinking();
 
@@ -218,7 +218,8 @@ namespace PoliceStation.Core.Enitites.Character
         private void RandomizeEyeBlinking() {
             eyesOpenTime = Random.Range(1.5f, 2.5f);
             eyesClosedTime = Random.Range(0.15f, 0.25f);
-            initialWait = Random.Range(0, 1);
+            initialWait = Random.Range(0f, 1f);
+            nextBlink = initialWait;
         }
 
         //mouth 
