@@ -22,7 +22,7 @@ namespace Tests
         {
             string output = Play("set Room/Brinjal IOBrinjal.id 5124\n" + Drag("3 0", "7.9 -4.9") + "show Room/Tomato\n" + Drag("7.75 -4.75", "4 -2")
                 + "show Room/Tomato\n" + Drag("5 0", "4.5 0") + "show Room/Brinjal\n" + Drag("4 -2.25", "-2 -2.5") + "show Room/Tomato\n");
-            Assert.Contains("Room/Tomato: active at (7.75, -4.75, 0.85) in scene", output);
+            Assert.Contains("Room/Tomato: active at (7.75, -4.75, 1.00) in scene", output);
             Assert.Contains("Tomato handled By Table (Restaurant.IETable)\nRoom/Tomato: active at (4.00, -2.25, 2.50) in scene", output);
             Assert.DoesNotContain("Brinjal handled By TableTop", output);
             Assert.Contains("Analytics: Restaurant: Tomato | handled by | Chair (Restaurant.Core.Enitites.IOChair)", output);
@@ -44,6 +44,16 @@ namespace Tests
             Assert.Contains("Mouth: active at (-2.00, 0.10, 2.75) in Face | sound Audio/eating playing", output);
             Assert.Contains("animator EatingAnimation\nRoom/Soup: inactive", output);
             Assert.EndsWith("Room/Soup: active at (1.00, 1.00, 2.00) in Room\n", output);
+        }
+
+        [Fact]
+        public void CharacterWithoutAMouthIsPickedAndSits()
+        {
+            string extra = "object Room/Waiter IOCharacter\nset Room/Waiter Transform.localPosition 6,-2,2\nset Room/Waiter BoxCollider2D.size 1.5,3\nobject Room/Waiter/Body\n"
+                + "object Room/Waiter/Body/Torso\nobject \"Room/Waiter/Body/Torso/Sit State\"\nobject \"Room/Waiter/Body/Torso/Stand State\"\n"
+                + "object Room/Waiter/Default IOCharacterState\nobject Room/Waiter/Sitting IOCharacterState\nobject Room/Waiter/Sleeping IOCharacterState\n";
+            string output = Play(Drag("6 -2", "-2 -2") + "show Room/Waiter\n", extra);
+            Assert.Contains("Room/Waiter: active at (-2.00, -0.50, 2.90) in Chair", output);
         }
 
         [Fact]
@@ -280,6 +290,14 @@ namespace Tests
             Assert.Contains("sound Audio/candle click playing | sprite Sprites/candle_off\nRoom/Candle/Flame: active at (0.00, 4.00, 9.50) in Candle | animator CandleAnimation", output);
             Assert.Contains("sound Audio/selected object picking and frame change sound playing | sprite Sprites/pic1", output);
             Assert.EndsWith("animator Entry triggered isClicked | sound Audio/bell playing\n", output);
+        }
+
+        [Fact]
+        public void LightWithThreeColoursBlinksThroughTheLastTwo()
+        {
+            string extra = "object Room/Light IOLight\nobject Room/Light/Bulb SpriteRenderer\nset Room/Light IOLight.colors [1,1,1 1,0,0 0,1,0]\n";
+            string output = Play("wait 0.7\nshow Room/Light/Bulb\nwait 0.7\nshow Room/Light/Bulb\n", extra);
+            Assert.Matches(@"^(Room/Light/Bulb: active .* RGBA\((1\.000, 0|0\.000, 1)\.000, 0\.000, 1\.000\)\n){2}$", output);
         }
 
         [Fact]

@@ -62,7 +62,7 @@ namespace PoliceStation
         public override IEnumerator ResetPosition()
         {
             // The object is parked far off-screen (y -25, z 10) during the 5 s wait.
-            Position = new Vector3(LocalPosition.x, -25, 10);
+            Position = new Vector3(Position.x, -25, 10);
             yield return new WaitForSeconds(5);
             gameObject.SetActive(true);
             transform.position = initPos;

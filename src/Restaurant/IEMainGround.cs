@@ -43,8 +43,8 @@ namespace Restaurant {
 			              }
 
 			              if(newDropPos != Vector3.zero) {
-				                // Depth is derived from the item's bottom edge.
-				                newDropPos.z = GetZOrder(interactee.Bottom);
+				                // Depth is derived from the bottom edge the item will have there.
+				                newDropPos.z = GetZOrder(interactee.Bottom + newDropPos.y - interactee.Position.y);
 				                interactee.MoveTo(newDropPos, null, false);
 			              }
 			              // The drop is always accepted, even when nothing was moved.

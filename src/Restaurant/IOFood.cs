@@ -60,7 +60,7 @@ namespace Restaurant {
 		            }
 
 		            public override IEnumerator ResetPosition() {
-			              Position = new Vector3(LocalPosition.x, -25f, 10f);
+			              Position = new Vector3(Position.x, -25f, 10f);
 
 			              yield return new WaitForSeconds(5f);
 

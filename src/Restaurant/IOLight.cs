@@ -33,9 +33,8 @@ namespace Restaurant {
         private IEnumerator Wait() {
                 // Blinking stops for good after the first tap.
                 while (!onTap) {
-                    // Range is 1 to 5 (upper bound exclusive), so colors needs at least six
-                    // entries while blinking.
-                    light.color = colors[UnityEngine.Random.Range(1, 6)];
+                    // Any colour but the first (upper bound exclusive).
+                    light.color = colors[UnityEngine.Random.Range(1, colors.Length)];
                     yield return new WaitForSeconds(0.69f);
                 }
             }

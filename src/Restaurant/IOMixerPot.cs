@@ -86,10 +86,11 @@ namespace Restaurant {
         /// colour, and IOGlass.
         /// </summary>
         IEnumerator InstantiateJuiceGlass() {
-            yield return new WaitForSeconds(1.5f);
+            // The slot is taken at once, so drops during the wait count it.
             GameObject newJuice = new GameObject("JuiceGlass");
             int index = AvailableSlot();
             glasses[index] = newJuice;
+            yield return new WaitForSeconds(1.5f);
             newJuice.transform.SetParent(transform);
             newJuice.transform.localPosition = new Vector3(0, -2, -1);
             newJuice.AddComponent<SpriteRenderer>().sprite = juiceGlass;

@@ -117,7 +117,7 @@ namespace Restaurant
 		/// active.
 		/// </summary>
 		public override void IUpdate () {
-			if (isFood || isMeat || isFish || isSlicedFood) {
+			if (isFood || isMeat || isFish || isSlicedFood || isFruit) {
 				if (food != null && open.activeInHierarchy) {
 					food.SetStatic (false);
 				}
@@ -146,6 +146,13 @@ namespace Restaurant
 				if (slicedFood != null && close.activeInHierarchy) {
 					slicedFood.SetStatic (true);
 				}
+
+				if (fruit != null && open.activeInHierarchy) {
+					fruit.SetStatic (false);
+				}
+				if (fruit != null && close.activeInHierarchy) {
+					fruit.SetStatic (true);
+				}
 			}
 		}
 
@@ -170,7 +177,7 @@ namespace Restaurant
 		/// </summary>
 		public override void OnChildRemoved (IEntity child) {
 			isFood = false;
-			food = null; meat = null; fish = null; slicedFood = null;
+			food = null; meat = null; fish = null; slicedFood = null; fruit = null;
 			foggAnim.SetActive(false);
 			foggAnim2.SetActive(false);
 		}

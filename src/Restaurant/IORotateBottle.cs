@@ -74,7 +74,7 @@ namespace Restaurant {
                 transform.rotation = Quaternion.Euler(rotate);
                 return this;
             }
-            return base.OnPointerDown(worldPoint, pointerId);
+            return null;
         }
 
         public override IObject OnPointerUp(Vector2 worldPoint, int pointerId) {
@@ -83,9 +83,10 @@ namespace Restaurant {
                 waterFall.SetActive(false);
                 soundObj.SetActive(false);
                 transform.rotation = startRotation;
+                return this;
             }
 
-            return base.OnPointerUp(worldPoint, pointerId);
+            return null;
         }
 
         public IEntity GetEntity() {
@@ -149,13 +150,13 @@ namespace Restaurant {
 
         /// <summary>
         /// In-place sort of indices from..to inclusive, ascending by squared distance from
-        /// lidTransform.localPosition. Squared distance keeps the same order without a square root.
+        /// lidTransform.position. Squared distance keeps the same order without a square root.
         /// </summary>
         private void SortList(Collider2D[] colliders, int from, int to) {
             for(int i = from; i <= to; ++i) {
                 for(int j = i + 1; j <= to; ++j) {
-                    float dis1 = (lidTransform.localPosition - colliders[i].transform.position).sqrMagnitude;
-                    float dis2 = (lidTransform.localPosition - colliders[j].transform.position).sqrMagnitude;
+                    float dis1 = (lidTransform.position - colliders[i].transform.position).sqrMagnitude;
+                    float dis2 = (lidTransform.position - colliders[j].transform.position).sqrMagnitude;
                     if(dis2 < dis1) {
                         Collider2D temp = colliders[i];
                         colliders[i] = colliders[j];

@@ -131,13 +131,13 @@ namespace Restaurant {
 
         /// <summary>
         /// Sorts from..to inclusive in place, ascending by squared distance from
-        /// lidTransform.localPosition.
+        /// lidTransform.position.
         /// </summary>
         private void SortList(Collider2D[] colliders, int from, int to) {
             for(int i = from; i <= to; ++i) {
                 for(int j = i + 1; j <= to; ++j) {
-                    float dis1 = (lidTransform.localPosition - colliders[i].transform.position).sqrMagnitude;
-                    float dis2 = (lidTransform.localPosition - colliders[j].transform.position).sqrMagnitude;
+                    float dis1 = (lidTransform.position - colliders[i].transform.position).sqrMagnitude;
+                    float dis2 = (lidTransform.position - colliders[j].transform.position).sqrMagnitude;
                     if(dis2 < dis1) {
                         Collider2D temp = colliders[i];
                         colliders[i] = colliders[j];

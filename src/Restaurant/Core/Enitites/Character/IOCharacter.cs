@@ -125,7 +125,7 @@ namespace Restaurant.Core.Enitites.Character
 				ieHand.SetISystem();
 			}
 
-			GetComponentInChildren<IEMouth>().SetISystem();
+			GetComponentInChildren<IEMouth>()?.SetISystem();
 		}
 
 		public override bool OnTap(Vector2 worldPos, int pointerId) 
