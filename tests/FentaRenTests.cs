@@ -32,11 +32,11 @@ namespace Tests
         {
             string output = Play("wait 0.05\nshow \"" + Body + "Head/Face/Eyes/Closed State\"\nwait 0.5\nshow \"" + Body + "Head/Face/Eyes/Open State\"\n"
                 + "down -6 -2\nmove -7 -2\nwait 0.1\nshow \"" + Body + "Hands/Left/Empty State\"\nmove -2 -2\nwait 1\nup -2 -2\nwait 1\n"
-                + "show Room/Fireman\nshow \"" + Body + "Torso/Sit State\"\n", "set Room/Fireman Puppet.minRotation 60\n");
+                + "show Room/Fireman\nshow \"" + Body + "Torso/Sit State\"\n", "set Room/Fireman Puppet.maxRotation 60\n");
             Assert.Contains("Eyes/Closed State: active", output);
             Assert.Contains("Eyes/Open State: active", output);
             Assert.Contains("Analytics: FentaRen: Character_Selected | Name | Fireman", output);
-            Assert.Contains("Left/Empty State: active at (-7.67, -2.00, -45.10) turned (-0.00, 0.00, 2.12) in Left", output);
+            Assert.Contains("Left/Empty State: active at (-7.67, -2.00, -45.10) turned (-0.00, 0.00, 0.97) in Left", output);
             Assert.Contains("Room/Fireman: active at (-2.00, -0.50, 2.90) in Chair | sound Audio/character drop playing", output);
             Assert.Contains("Sit State: active", output);
         }

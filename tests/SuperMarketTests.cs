@@ -18,7 +18,7 @@ namespace Tests
         public void DroppedObjectsStayOnTheFloorAndAcceptedDropsAreLogged()
         {
             string output = Play(Drag("3 1.35", "7.9 -4.9") + "show Room/Apple\n" + Drag("7.75 -4.75", "2 1.3") + "show Room/Apple\n");
-            Assert.Contains("Room/Apple: active at (7.75, -4.75, 0.85) in scene", output);
+            Assert.Contains("Room/Apple: active at (7.75, -4.75, 1.00) in scene", output);
             Assert.Contains("Analytics: Super Market: Apple | handled by | Shelf (SuperMarket.Entity.IEShelf)", output);
             Assert.EndsWith("Room/Apple: active at (2.00, 1.40, 3.89) in Shelf | sprite none\n", output);
         }
@@ -31,6 +31,19 @@ namespace Tests
             Assert.Contains("Analytics: Super Market: Shopper Selected\nRoom/Shopper/Body/Torso/Stand State: active at (-6.00, -2.00, -45.00)", output);
             Assert.Contains("Room/Shopper: active at (-2.00, -1.00, 2.90) in Chair\nRoom/Shopper/Body/Torso/Sit State: active", output);
             Assert.Contains("Room/Apple: active at (-3.00, -1.00, 2.80) in Slot | sprite none\nRoom/Shopper/Body/Hands/Left/Holding State: active", output);
+        }
+
+        [Fact]
+        public void HandsSwingWithinTheirLimitsAndAHandWithoutASlotHoldsAtItsPlace()
+        {
+            string extra = "set Room/Shopper Puppet.IdleRotation 20\nset Room/Shopper Puppet.minRotation 10\nset Room/Shopper Puppet.maxRotation 40\n"
+                + "set \"" + Body + "Hands/Right/Holding State/Slot\" GameObject.name Spare\n";
+            string output = Play("wait 0.5\nshow \"" + Body + "Hands/Left/Empty State\"\ndown -6 -2\nmove -7 -2\nwait 0.1\nshow \"" + Body + "Hands/Left/Empty State\"\n"
+                + "show \"" + Body + "Hands/Right/Empty State\"\nup -7 -2\nwait 1\n" + Drag("3 1.35", "-6 -2") + "show Room/Apple\n", extra);
+            Assert.Contains("Left/Empty State: active at (-7.00, -2.00, 1.90) turned (-0.00, 0.00, 20.00) in Left", output);
+            Assert.Contains("Left/Empty State: active at (-7.67, -2.00, -45.10) turned (-0.00, 0.00, 20.97) in Left\n"
+                + "Room/Shopper/Body/Hands/Right/Empty State: active at (-5.67, -2.00, -45.10) turned (0.00, 0.00, 340.97) in Right", output);
+            Assert.EndsWith("Room/Apple: active at (-5.67, -2.00, 2.40) in Slot | sprite none\n", output);
         }
 
         [Fact]

@@ -28,7 +28,7 @@ namespace SuperMarket.Object
         {
             // It is parked at y -25, z 10 for five seconds. Then its colour, active state, initPos
             // and parent are restored.
-            Position = new UnityEngine.Vector3(LocalPosition.x, -25, 10);
+            Position = new UnityEngine.Vector3(Position.x, -25, 10);
             yield return new UnityEngine.WaitForSeconds(5);
             spriteRenderer.color = color;
             gameObject.SetActive(true);

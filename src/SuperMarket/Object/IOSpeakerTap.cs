@@ -13,6 +13,7 @@ namespace SuperMarket.Object
         GameObject backgroundGO;
         AudioSource backgroundAudioSource;
         AudioSource thisAudioSource;
+        Coroutine fadeCoroutine;
         public override void Init()
         {
             base.Init();
@@ -31,6 +32,9 @@ namespace SuperMarket.Object
         }
         public override void SetCurrentState(GameObject state)
         {
+            // A fade still running ends here, so two fades never set the volume together.
+            if (fadeCoroutine != null)
+                StopCoroutine(fadeCoroutine);
             //Set current sprite
             currentState.gameObject.SetActive(false);
             currentState = state;
@@ -42,7 +46,7 @@ namespace SuperMarket.Object
                 //check if background music is playing
                 if (backgroundAudioSource && backgroundAudioSource.volume != 0)
                 {
-                    StartCoroutine(SetBGVolume(true));
+                    fadeCoroutine = StartCoroutine(SetBGVolume(true));
                 }
             }
             else
@@ -58,7 +62,7 @@ namespace SuperMarket.Object
 
                 if (backgroundAudioSource && backgroundAudioSource.volume != 1)
                 {
-                    StartCoroutine(SetBGVolume(false));
+                    fadeCoroutine = StartCoroutine(SetBGVolume(false));
                 }
             }
         }

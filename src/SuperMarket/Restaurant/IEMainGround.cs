@@ -42,11 +42,11 @@ namespace SuperMarket.Restaurant
                 vector.x = rightLimit - interactee.Width * 0.5f;
                 vector.y = ((vector.y != 0f) ? vector.y : interactee.Position.y);
             }
-            // The item moves only when some limit was crossed; its z comes from the bottom it had
-            // before the move.
+            // The item moves only when some limit was crossed; its z comes from the bottom it will
+            // have there.
             if (vector != Vector3.zero)
             {
-                vector.z = GetZOrder(interactee.Bottom);
+                vector.z = GetZOrder(interactee.Bottom + vector.y - interactee.Position.y);
                 interactee.MoveTo(vector);
             }
             return true;

@@ -469,8 +469,9 @@ namespace SuperMarket.Core.Enitites
         {
             if (other.Position.z > Position.z)
                 return 1;
-            else
+            else if (other.Position.z < Position.z)
                 return -1;
+            return 0;
         }
 
         public virtual void PlayGroundHitSound() => PlaySound(groundHitClip);
@@ -486,6 +487,8 @@ namespace SuperMarket.Core.Enitites
             pos.z = zOrder;
             if (Mathf.Abs(Position.y - pos.y) > 2)
             {
+                if (moveCoroutine != null)
+                    StopCoroutine(moveCoroutine);
                 moveCoroutine = StartCoroutine(FallFromAbove(pos));
             }
             else

@@ -43,7 +43,7 @@ public class Puppet : MonoBehaviour {
         leftHandHolding = transform.FindByHierarchy ("Body", "Hands", "Left", "Holding State");
         rightHand = transform.FindByHierarchy ("Body", "Hands", "Right", "Empty State");
         rightHandHolding = transform.FindByHierarchy ("Body", "Hands", "Right", "Holding State");
-        currPosition = transform.position;
+        currPosition = prevPosition = transform.localPosition;
     // Sets the idle pose at once, left at IdleRotation and right at -IdleRotation, so the first
     // frames do not ease in from the prefab's rotation.
     SetHandsRotationForcefully (IdleRotation);
@@ -74,8 +74,9 @@ public class Puppet : MonoBehaviour {
         // 20% of the remaining angle per step, and idle speed 3 gives 6%.
         leftHand.transform.rotation = Quaternion.Lerp (leftHand.transform.rotation, Quaternion.Euler (0f, 0f, leftTargetRotation + leftHandOffset), Time.deltaTime * (isCharacterIdle ? idleSpeed : movementSpeed));
         rightHand.transform.rotation = Quaternion.Lerp (rightHand.transform.rotation, Quaternion.Euler (0f, 0f, rightTargetRotation + rightHandOffset), Time.deltaTime * (isCharacterIdle ? idleSpeed : movementSpeed));
-        // nextBlink starts at 0, so the eyes close on the first step and then alternate: closed
-        // for eyesClosedTime, open for eyesOpenTime. Adding to nextBlink keeps the rhythm steady.
+        // nextBlink starts at initialWait, so the eyes first close within 1 s and then alternate:
+        // closed for eyesClosedTime, open for eyesOpenTime. Adding to nextBlink keeps the rhythm
+        // steady.
         if(canBlink) {
             if(eyesState == EyesState.EyesOpen) {
                 GameTimeElapsed += Time.deltaTime;
@@ -97,18 +98,18 @@ public class Puppet : MonoBehaviour {
         var tempLeftRot = leftHand.rotation.eulerAngles.z;
         var tempRightRot = rightHand.rotation.eulerAngles.z;
 
-        if (tempLeftRot + deltaPosX + deltaPosY < maxRotation) {
+        if (tempLeftRot + deltaPosX + deltaPosY > maxRotation) {
             tempLeftRot = maxRotation;
-        } else if (tempLeftRot + deltaPosX + deltaPosY > minRotation) {
+        } else if (tempLeftRot + deltaPosX + deltaPosY < minRotation) {
             tempLeftRot = minRotation;
         } else
             tempLeftRot = tempLeftRot + deltaPosX + deltaPosY;
 
         // The right arm mirrors the left as 360 minus its angle, e.g. a maxRotation of 30 gives a
         // bound of 330.
-        if (tempRightRot + deltaPosX - deltaPosY > (-maxRotation) + 360) {
+        if (tempRightRot + deltaPosX - deltaPosY < (-maxRotation) + 360) {
             tempRightRot = (-maxRotation) + 360;
-        } else if (tempRightRot + deltaPosX - deltaPosY < (-minRotation) + 360) {
+        } else if (tempRightRot + deltaPosX - deltaPosY > (-minRotation) + 360) {
             tempRightRot = (-minRotation) + 360;
         } else
             tempRightRot = tempRightRot + deltaPosX - deltaPosY;
@@ -156,7 +157,8 @@ public class Puppet : MonoBehaviour {
         // do not blink together.
         eyesOpenTime = UnityEngine.Random.Range(1.5f, 2.5f);
         eyesClosedTime = UnityEngine.Random.Range(0.15f, 0.25f);
-        initialWait = UnityEngine.Random.Range(0, 1);
+        initialWait = UnityEngine.Random.Range(0f, 1f);
+        nextBlink = initialWait;
     }
 
     public void OpenMouth (bool open) {

@@ -51,7 +51,7 @@ namespace PoliceStation.Core.Enitites.Character
             if (!holdingSlot)
             {
                 holdingSlot = new GameObject("Slot").transform;
-                holdingSlot.SetParent(holdingHand.transform);
+                holdingSlot.SetParent(holdingHand.transform, false);
             }
 
             // The SortingGroup is added only once. Order 21 sorts the held object's renderers

@@ -76,7 +76,7 @@ namespace PoliceStation.Core.Enitites.Character
             leftHandHolding = transform.FindByHierarchy("Body", "Hands", "Left", "Holding State");
             rightHand = transform.FindByHierarchy("Body", "Hands", "Right", "Empty State");
             rightHandHolding = transform.FindByHierarchy("Body", "Hands", "Right", "Holding State");
-            currPosition = transform.position;
+            currPosition = prevPosition = transform.localPosition;
             // The hands must be found before this, because it rotates them right away.
             SetHandsRotationForcefully(IdleRotation);
 
@@ -148,11 +148,11 @@ namespace PoliceStation.Core.Enitites.Character
             float leftHandRotation = leftHand.rotation.eulerAngles.z;
             float rightHandRotation = rightHand.rotation.eulerAngles.z;
 
-            if (leftHandRotation + deltaPosX + deltaPosY < maxRotation)
+            if (leftHandRotation + deltaPosX + deltaPosY > maxRotation)
             {
                 leftHandRotation = maxRotation;
             }
-            else if (leftHandRotation + deltaPosX + deltaPosY > minRotation)
+            else if (leftHandRotation + deltaPosX + deltaPosY < minRotation)
             {
                 leftHandRotation = minRotation;
             }
@@ -166,11 +166,11 @@ namespace PoliceStation.Core.Enitites.Character
             // The right arm adds the x delta but subtracts the y delta, mirroring the left. Its
             // bounds use 360 - angle because eulerAngles.z is always between 0 and 360. Example:
             // maxRotation 30 gives 330.
-            if (rightHandRotation + deltaPosX - deltaPosY > -maxRotation + 360)
+            if (rightHandRotation + deltaPosX - deltaPosY < -maxRotation + 360)
             {
                 rightHandRotation = -maxRotation + 360;
             }
-            else if (rightHandRotation + deltaPosX - deltaPosY < -minRotation + 360)
+            else if (rightHandRotation + deltaPosX - deltaPosY > -minRotation + 360)
             {
                 rightHandRotation = -minRotation + 360;
             }

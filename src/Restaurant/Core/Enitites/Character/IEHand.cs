@@ -36,7 +36,7 @@ namespace Restaurant.Core.Enitites.Character
 			if(!holdingSlot)
 			{
 				holdingSlot = new GameObject("Slot").transform;
-				holdingSlot.SetParent(holdingHand.transform);
+				holdingSlot.SetParent(holdingHand.transform, false);
 			}
 
 			holdingSlot.gameObject.AddComponent<SortingGroup>().sortingOrder =  21;

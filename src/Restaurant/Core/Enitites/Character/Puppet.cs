@@ -63,7 +63,7 @@ public class Puppet : MonoBehaviour
 		rightHand = transform.FindByHierarchy("Body", "Hands","Right", "Empty State");
 		rightHandHolding = transform.FindByHierarchy("Body", "Hands","Right", "Holding State");
 
-		currPosition = transform.position;
+		currPosition = prevPosition = transform.localPosition;
 
 		SetHandsRotationForcefully(IdleRotation);
 
@@ -109,18 +109,18 @@ public class Puppet : MonoBehaviour
 		float lRotationZ = leftHand.rotation.eulerAngles.z;
 		float rRotationZ = rightHand.rotation.eulerAngles.z;
 		
-		if(lRotationZ + deltaPosX + deltaPosY < maxRotation) 
+		if(lRotationZ + deltaPosX + deltaPosY > maxRotation) 
 			lRotationZ = maxRotation;
-		else if(lRotationZ + deltaPosX + deltaPosY > minRotation)
+		else if(lRotationZ + deltaPosX + deltaPosY < minRotation)
 			lRotationZ = minRotation;
 		else
 			lRotationZ = lRotationZ + deltaPosX + deltaPosY;
 
 		// The right target is bounded by the mirrored limits 360 - maxRotation and 360 -
 		// minRotation.
-		if(rRotationZ + deltaPosX - deltaPosY > 360 - maxRotation)
+		if(rRotationZ + deltaPosX - deltaPosY < 360 - maxRotation)
 			rRotationZ = 360 - maxRotation;
-		else if(rRotationZ + deltaPosX - deltaPosY < 360 - minRotation)
+		else if(rRotationZ + deltaPosX - deltaPosY > 360 - minRotation)
 			rRotationZ = 360 - minRotation;
 		else
 			rRotationZ = rRotationZ + deltaPosX - deltaPosY;

@@ -37,7 +37,7 @@ namespace SuperMarket.Core.Enitites.Character
             if (!holdingSlot)
             {
                 holdingSlot = new GameObject("Slot").transform;
-                holdingSlot.SetParent(holdingHand.transform);
+                holdingSlot.SetParent(holdingHand.transform, false);
             }
             if (!sortingGroup)
             {

@@ -27,7 +27,8 @@ namespace SuperMarket.Core.Enitites.Character
             eatingClip = Resources.Load<AudioClip>("Audio/eating");
             drinkingClip = Resources.Load<AudioClip>("Audio/drinking");
 
-            // A missing "Eating Animation" child is swallowed, leaving eatingAnimation null.
+            // A missing "Eating Animation" child is swallowed, leaving eatingAnimation null; Eat
+            // then only plays the sound.
             try
             {
                 eatingAnimation = transform.Find("Eating Animation").GetComponent<Animator>();
@@ -70,11 +71,11 @@ namespace SuperMarket.Core.Enitites.Character
 
         protected IEnumerator Eat()
         {
-            eatingAnimation.gameObject.SetActive(true);
-            eatingAnimation.Play("EatingAnimation");
+            eatingAnimation?.gameObject.SetActive(true);
+            eatingAnimation?.Play("EatingAnimation");
             PlaySound(eatingClip);
             yield return new WaitForSeconds(1);
-            eatingAnimation.gameObject.SetActive(false);
+            eatingAnimation?.gameObject.SetActive(false);
         }
 
         public void OnEatableHover(IOEatable eatable)

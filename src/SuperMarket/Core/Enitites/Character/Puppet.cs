@@ -85,7 +85,7 @@ namespace SuperMarket.Core.Enitites.Character
             leftHandHolding = transform.FindByHierarchy("Body", "Hands", "Left", "Holding State");
             rightHand = transform.FindByHierarchy("Body", "Hands", "Right", "Empty State");
             rightHandHolding = transform.FindByHierarchy("Body", "Hands", "Right", "Holding State");
-            currPosition = transform.position;
+            currPosition = prevPosition = transform.localPosition;
             // Starting at the idle pose keeps the first frames from easing in from the prefab's
             // angle.
             SetHandsRotationForcefully(IdleRotation);
@@ -172,18 +172,18 @@ namespace SuperMarket.Core.Enitites.Character
             float left = leftHand.rotation.eulerAngles.z;
             float right = rightHand.rotation.eulerAngles.z;
 
-            if (left + deltaPosX + deltaPosY < maxRotation)
+            if (left + deltaPosX + deltaPosY > maxRotation)
                 left = maxRotation;
-            else if (left + deltaPosX + deltaPosY > minRotation)
+            else if (left + deltaPosX + deltaPosY < minRotation)
                 left = minRotation;
             else
                 left = left + deltaPosX + deltaPosY;
 
             // The right hand's limits are the left limits negated plus 360. For example,
             // maxRotation 40 becomes 320.
-            if (right + deltaPosX - deltaPosY > -maxRotation + 360f)
+            if (right + deltaPosX - deltaPosY < -maxRotation + 360f)
                 right = -maxRotation + 360f;
-            else if (right + deltaPosX - deltaPosY < -minRotation + 360f)
+            else if (right + deltaPosX - deltaPosY > -minRotation + 360f)
                 right = -minRotation + 360f;
             else
                 right = right + deltaPosX - deltaPosY;
@@ -250,7 +250,8 @@ namespace SuperMarket.Core.Enitites.Character
         {
             eyesOpenTime = Random.Range(1.5f, 2.5f);
             eyesClosedTime = Random.Range(0.15f, 0.25f);
-            initialWait = Random.Range(0, 1);
+            initialWait = Random.Range(0f, 1f);
+            nextBlink = initialWait;
         }
 
         /// <summary>
