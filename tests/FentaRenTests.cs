@@ -202,7 +202,7 @@ namespace Tests
                 + "wait 0.6\nshow Room\nshow Room2\nshow Room/Pot\n", extra);
             Assert.StartsWith("Room/Switch: active at (0.00, 0.00, 0.00) in Room | animator Entry triggered end\nRoom: active", output);
             Assert.Contains("Analytics: FentaRen: Switch Scene | Scene | Room2\nRoom: inactive at (0.00, 0.00, 0.00) in scene\nRoom2: active", output);
-            Assert.Matches(@"Room/Pot: active at \((38|39|40)\.00, -[0-9.]+, [0-9.]+\) in Room2", output);
+            Assert.Contains("Room/Pot: active at (39.67, -3.18, 4.75) in Room2", output);
         }
     }
 }

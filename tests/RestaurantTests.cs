@@ -309,7 +309,7 @@ namespace Tests
                 + "object Room/Switch IOSceneSwitch\nset Room/Switch IOSceneSwitch.targetScene @Room2\nset Room/Switch IOSceneSwitch.spawnPoint @Room2/Spawn\n";
             string output = Play("call Room/Switch IOSceneSwitch.SendParcel @Room/Tomato\ncall Room/Switch IOSceneSwitch.Switch\nwait 1\nshow Room\nshow Room2\nshow Room/Tomato\n", extra);
             Assert.Contains("Analytics: Restaurant: Switch Scene | Scene | Room2\nRoom: inactive at (0.00, 0.00, 0.00) in scene\nRoom2: active", output);
-            Assert.Matches(@"Room/Tomato: active at \((38|39|40)\.00, -4\.75, [0-9.]+\) in Room2", output);
+            Assert.Contains("Room/Tomato: active at (39.67, -4.75, 4.60) in Room2", output);
         }
     }
 }

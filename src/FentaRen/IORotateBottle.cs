@@ -128,7 +128,7 @@ namespace FentaRen
 				return this;
 			}
 
-			return base.OnPointerDown(worldPoint, pointerId);
+			return null;
 		}
 
 
@@ -142,9 +142,10 @@ namespace FentaRen
 				soundObj.SetActive(false);
 				// Releasing hides the water and sound and restores the rotation recorded in Init.
 				transform.rotation = startRotation;
+				return this;
 			}
 
-			return base.OnPointerUp(worldPoint, pointerId);
+			return null;
 		}
 
 		public IEntity GetEntity()
@@ -229,8 +230,8 @@ namespace FentaRen
 
 
 		/// <summary>
-		/// Swap sort over the inclusive range from..to, nearest to lidPosition first. It works in
-		/// place on the shared buffer.
+		/// Swap sort over the inclusive range from..to, nearest to the lid's world point first. It
+		/// works in place on the shared buffer.
 		/// </summary>
 		void SortList(Collider2D[] colliders, int from, int to)
 		{
@@ -238,8 +239,8 @@ namespace FentaRen
 			{
 				for (int j = i + 1; j <= to; j++)
 				{
-					var iDist = (lidPosition - colliders[i].transform.position).sqrMagnitude;
-					var jDist = (lidPosition - colliders[j].transform.position).sqrMagnitude;
+					var iDist = (transform.TransformPoint(lidPosition) - colliders[i].transform.position).sqrMagnitude;
+					var jDist = (transform.TransformPoint(lidPosition) - colliders[j].transform.position).sqrMagnitude;
 					if (jDist < iDist)
 					{
 						var temp = colliders[i];

@@ -39,9 +39,9 @@ public class IOSceneSwitch : IObject {
         foreach (IObject parcel in parcels) {
             parcel.transform.SetParent (targetScene.transform);
             Vector2 pos = spawnPoint.position;
-            // Scatters parcels around the spawn point so they do not all land on one spot; y
-            // varies by up to 2 units either way.
-            pos.x += Random.Range (-2, 1);
+            // Scatters parcels around the spawn point so they do not all land on one spot; x
+            // varies from 2 units left to 1 unit right, y by up to 2 units either way.
+            pos.x += Random.Range (-2f, 1f);
             pos.y += Random.Range (-2f, 2f);
             parcel.Position = pos;
             // Every IEntity under the parcel, the parcel included, is re-bound, so items it holds

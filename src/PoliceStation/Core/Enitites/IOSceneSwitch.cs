@@ -26,9 +26,8 @@ namespace PoliceStation.Core.Enitites {
             foreach (var parcel in parcels) {
                 parcel.transform.SetParent(targetScene.transform);
                 Vector2 pos = spawnPoint.position;
-                // The int overload excludes its maximum, so x moves by -2, -1 or 0. The y offset
-                // is any float from -2 to 2.
-                pos.x     += Random.Range(-2,1);
+                // x moves by any float from -2 to 1. The y offset is any float from -2 to 2.
+                pos.x     += Random.Range(-2f, 1f);
                 pos.y     += Random.Range(-2f, 2f);
                 parcel.Position = pos;
                 SetISystemRecursisvely(parcel);

@@ -36,9 +36,8 @@ namespace Restaurant.Core.Enitites
             {
                 parcel.transform.SetParent(targetScene.transform);
                 Vector2 spawnPosition = spawnPoint.position;
-                // The int overload excludes max, so x shifts by -2, -1 or 0. The y shift is a
-                // float in [-2, 2].
-                spawnPosition.x += Random.Range(-2, 1);
+                // The x shift is a float in [-2, 1]. The y shift is a float in [-2, 2].
+                spawnPosition.x += Random.Range(-2f, 1f);
                 spawnPosition.y+= Random.Range(-2f, 2f);
 
                 parcel.Position = spawnPosition;
