@@ -13,7 +13,7 @@ namespace UnityEngine
         public void AddField(string fieldName, string value) => fields.Add(new KeyValuePair<string, string>(fieldName, value));
     }
 
-    public class WWW : CustomYieldInstruction
+    public class WWW : CustomYieldInstruction, IDisposable
     {
         private static readonly HttpClient client = new HttpClient();
         private readonly Task<HttpResponseMessage> request;
@@ -46,6 +46,14 @@ namespace UnityEngine
                     return request.Exception.GetBaseException().Message;
                 }
                 return request.Result.IsSuccessStatusCode ? null : (int)request.Result.StatusCode + " " + request.Result.ReasonPhrase;
+            }
+        }
+
+        public void Dispose()
+        {
+            if (request.IsCompletedSuccessfully)
+            {
+                request.Result.Dispose();
             }
         }
     }

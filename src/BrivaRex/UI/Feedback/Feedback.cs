@@ -46,6 +46,15 @@ namespace BrivaRex.UI.Feedback
 
             print("WWW Error: " + www.error);
 
+            // A failed post keeps the form and its message, with Send enabled again.
+            bool failed = !string.IsNullOrEmpty(www.error);
+            www.Dispose();
+            if (failed)
+            {
+                send.enabled = true;
+                yield break;
+            }
+
             Destroy(gameObject);
         }
 
