@@ -235,12 +235,13 @@ namespace FentaRen
 		/// </summary>
 		void SortList(Collider2D[] colliders, int from, int to)
 		{
+			Vector3 lid = transform.TransformPoint(lidPosition);
 			for (int i = from; i <= to; ++i)
 			{
 				for (int j = i + 1; j <= to; j++)
 				{
-					var iDist = (transform.TransformPoint(lidPosition) - colliders[i].transform.position).sqrMagnitude;
-					var jDist = (transform.TransformPoint(lidPosition) - colliders[j].transform.position).sqrMagnitude;
+					var iDist = (lid - colliders[i].transform.position).sqrMagnitude;
+					var jDist = (lid - colliders[j].transform.position).sqrMagnitude;
 					if (jDist < iDist)
 					{
 						var temp = colliders[i];
